@@ -35,8 +35,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_amsg_exit",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -58,8 +58,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "kernel32.dll",
+            EntryPoint = "Sleep",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall
         ),
@@ -72,8 +72,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcm90.dll",
+            EntryPoint = "ThrowModuleLoadException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -86,8 +86,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcm90.dll",
+            EntryPoint = "ThrowModuleLoadException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -100,8 +100,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcm90.dll",
+            EntryPoint = "ReportModuleLoadFailure",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -114,8 +114,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcm90.dll",
+            EntryPoint = "ThrowModuleLoadHandlerException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -128,8 +128,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcm90.dll",
+            EntryPoint = "RegisterModuleUninitializer",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -142,8 +142,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_cexit",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -156,8 +156,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "terminate",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -170,8 +170,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcr90.dll",
+            EntryPoint = "_encode_pointer",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -184,8 +184,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcr90.dll",
+            EntryPoint = "_decode_pointer",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -198,8 +198,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcr90.dll",
+            EntryPoint = "_encoded_null",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -212,8 +212,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "DestroyFacet",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -226,8 +226,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "ConstructString",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -240,8 +240,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "DestroyString",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -254,8 +254,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "GetStringData",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -268,8 +268,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "new",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -282,8 +282,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "delete",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -296,8 +296,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "DeleteArray",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -310,8 +310,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_lock",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -324,8 +324,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_unlock",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -338,8 +338,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "ConstructException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -355,8 +355,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "DestroyException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -369,8 +369,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "abort",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -383,8 +383,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "__FrameUnwindFilter",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -397,8 +397,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_CxxThrowException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall
         ),
@@ -414,8 +414,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "__CxxUnregisterExceptionObject",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -431,8 +431,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "__CxxQueryExceptionSize",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -445,8 +445,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "__CxxDetectRethrow",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -459,8 +459,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "__CxxRegisterExceptionObject",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -476,8 +476,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "__CxxExceptionFilter",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -495,8 +495,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "ConstructErrorCopy",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -509,8 +509,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "GetExceptionMessage",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -523,8 +523,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "strncmp",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -541,8 +541,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "DemuxToy.dll",
+            EntryPoint = "newDemuxToyScanEventListener",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -555,8 +555,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "DemuxToy.dll",
+            EntryPoint = "newDemuxToy",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -569,8 +569,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "ConstructString",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -583,8 +583,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "AssignString",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -597,8 +597,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "ConstructString",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -611,8 +611,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcp90.dll",
+            EntryPoint = "AssignString",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -625,8 +625,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_invalid_parameter_noinfo",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -639,8 +639,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "strcpy",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -656,8 +656,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "ConstructException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -670,8 +670,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "ConstructException",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall
         ),
@@ -687,8 +687,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "memset",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -701,8 +701,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "strncpy",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -719,8 +719,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "malloc",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -733,8 +733,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "strncat",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -751,8 +751,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "strlen",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -765,8 +765,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "isprint",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -779,8 +779,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "free",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -793,8 +793,8 @@ internal partial class Module1
 
     [
         System.Runtime.InteropServices.DllImport(
-            "",
-            EntryPoint = "",
+            "msvcrt.dll",
+            EntryPoint = "_vsnprintf",
             SetLastError = true,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl
         ),
@@ -1457,7 +1457,7 @@ internal partial class Module1
     }
 
     [System.STAThread]
-    internal static int main(string[] args)
+    internal static int Main(string[] args)
     {
         int result = 0;
         System.Windows.Forms.Application.EnableVisualStyles();
@@ -2248,10 +2248,10 @@ internal partial class Module1
         GraphViewInterface* graphView)
     {
         SIHistogramChartImpl* chart = null;
-        chart = (SIHistogramChartImpl*)malloc(592u);
+        chart = (SIHistogramChartImpl*)malloc(596u);
         if (chart != null && chartTitle != null)
         {
-            memset((void*)chart, 0, 592u);
+            memset((void*)chart, 0, 596u);
             *(int*)chart = (int)mg;
             *(int*)((nint)chart + 4) = (int)mp;
             *(int*)((nint)chart + 8) = (int)mo;
@@ -2264,7 +2264,7 @@ internal partial class Module1
             *(int*)((nint)chart + 36) = (int)mh;
             *(int*)((nint)chart + 40) = (int)mq;
             *(int*)((nint)chart + 44) = (int)mf;
-            *(int*)((nint)chart + 588) = (int)graphView;
+            *(nint*)((nint)chart + 588) = (nint)graphView;
             strncpy((sbyte*)((nint)chart + 68), chartTitle, 512u);
             *(int*)((nint)chart + 580) = (int)uniqueKey;
         }
@@ -2281,7 +2281,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null && title != null)
         {
-            xr((GraphViewInterface*)*(int*)((nint)chart + 588), title);
+            xr((GraphViewInterface*)*(nint*)((nint)chart + 588), title);
         }
     }
 
@@ -2290,7 +2290,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null && legend != null)
         {
-            xs((GraphViewInterface*)*(int*)((nint)chart + 588), legend);
+            xs((GraphViewInterface*)*(nint*)((nint)chart + 588), legend);
         }
     }
 
@@ -2299,7 +2299,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xt((GraphViewInterface*)*(int*)((nint)chart + 588), min);
+            xt((GraphViewInterface*)*(nint*)((nint)chart + 588), min);
         }
     }
 
@@ -2308,7 +2308,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xu((GraphViewInterface*)*(int*)((nint)chart + 588), max);
+            xu((GraphViewInterface*)*(nint*)((nint)chart + 588), max);
         }
     }
 
@@ -2317,7 +2317,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xv((GraphViewInterface*)*(int*)((nint)chart + 588), bins);
+            xv((GraphViewInterface*)*(nint*)((nint)chart + 588), bins);
             *(int*)((nint)chart + 584) = bins;
         }
     }
@@ -2330,7 +2330,7 @@ internal partial class Module1
         if (chart != null)
         {
             *(int*)((nint)chart + 64) = (int)width;
-            xw((GraphViewInterface*)*(int*)((nint)chart + 588), width);
+            xw((GraphViewInterface*)*(nint*)((nint)chart + 588), width);
         }
     }
 
@@ -2340,7 +2340,7 @@ internal partial class Module1
         if (chart != null)
         {
             *(double*)((nint)chart + 48) = min;
-            xx((GraphViewInterface*)*(int*)((nint)chart + 588), min);
+            xx((GraphViewInterface*)*(nint*)((nint)chart + 588), min);
         }
     }
 
@@ -2350,7 +2350,7 @@ internal partial class Module1
         if (chart != null)
         {
             *(double*)((nint)chart + 56) = max;
-            xy((GraphViewInterface*)*(int*)((nint)chart + 588), max);
+            xy((GraphViewInterface*)*(nint*)((nint)chart + 588), max);
         }
     }
 
@@ -2361,7 +2361,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xz((GraphViewInterface*)*(int*)((nint)chart + 588), yMax);
+            xz((GraphViewInterface*)*(nint*)((nint)chart + 588), yMax);
         }
     }
 
@@ -2373,10 +2373,10 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            ya((GraphViewInterface*)*(int*)((nint)chart + 588), bin, frequency);
+            ya((GraphViewInterface*)*(nint*)((nint)chart + 588), bin, frequency);
             if (*(int*)((nint)chart + 584) == bin + 1)
             {
-                xq((GraphViewInterface*)*(int*)((nint)chart + 588), (uint)(*(int*)((nint)chart + 580)));
+                xq((GraphViewInterface*)*(nint*)((nint)chart + 588), (uint)(*(int*)((nint)chart + 580)));
             }
         }
     }
@@ -2390,10 +2390,10 @@ internal partial class Module1
         sbyte* filename)
     {
         SIListViewImpl* list = null;
-        list = (SIListViewImpl*)malloc(1064u);
+        list = (SIListViewImpl*)malloc(1068u);
         if (list != null && filename != null)
         {
-            memset((void*)list, 0, 1064u);
+            memset((void*)list, 0, 1068u);
             *(int*)list = (int)ne;
             *(int*)((nint)list + 4) = (int)nd;
             *(int*)((nint)list + 8) = (int)nb;
@@ -2403,7 +2403,7 @@ internal partial class Module1
             strncpy((sbyte*)((nint)list + 36), filename, 512u);
             *(int*)((nint)list + 28) = (int)((nint)list + 548);
             *(int*)((nint)list + 32) = 512;
-            *(int*)((nint)list + 1060) = (int)listInterface;
+            *(nint*)((nint)list + 1060) = (nint)listInterface;
         }
         SIListView* result = (SIListView*)list;
         return result;
@@ -2416,7 +2416,7 @@ internal partial class Module1
         SIListViewImpl* list = (SIListViewImpl*)pThis;
         if (list != null)
         {
-            yi((ListViewInterface*)*(int*)((nint)list + 1060), columnName);
+            yi((ListViewInterface*)*(nint*)((nint)list + 1060), columnName);
         }
         int result = -1;
         return result;
@@ -2427,7 +2427,7 @@ internal partial class Module1
         SIListViewImpl* list = (SIListViewImpl*)pThis;
         if (list != null)
         {
-            yj((ListViewInterface*)*(int*)((nint)list + 1060));
+            yj((ListViewInterface*)*(nint*)((nint)list + 1060));
         }
     }
 
@@ -2458,7 +2458,7 @@ internal partial class Module1
         int result = 0;
         if (list != null && itemImpl != null)
         {
-            yk((ListViewInterface*)*(int*)((nint)list + 1060), (sbyte*)((nint)itemImpl + 32), *(int*)((nint)itemImpl + 544), *(int*)((nint)itemImpl + 548), *(int*)((nint)itemImpl + 552));
+            yk((ListViewInterface*)*(nint*)((nint)list + 1060), (sbyte*)((nint)itemImpl + 32), *(int*)((nint)itemImpl + 544), *(int*)((nint)itemImpl + 548), *(int*)((nint)itemImpl + 552));
         }
         return result;
     }
@@ -2538,13 +2538,13 @@ internal partial class Module1
         sbyte* filename)
     {
         SIHistogramViewImpl* view = null;
-        view = (SIHistogramViewImpl*)malloc(12u);
+        view = (SIHistogramViewImpl*)malloc(16u);
         if (view != null)
         {
-            memset((void*)view, 0, 12u);
+            memset((void*)view, 0, 16u);
             *(int*)view = (int)ng;
             *(int*)((nint)view + 4) = (int)nf;
-            *(int*)((nint)view + 8) = (int)histogramInterface;
+            *(nint*)((nint)view + 8) = (nint)histogramInterface;
         }
         SIHistogramView* result = (SIHistogramView*)view;
         return result;
@@ -2559,7 +2559,7 @@ internal partial class Module1
         SIHistogramViewImpl* view = (SIHistogramViewImpl*)pThis;
         if (view != null && chartTitle != null)
         {
-            chart = newSIHistogramChart(chartTitle, uniqueKey, (GraphViewInterface*)*(int*)((nint)view + 8));
+            chart = newSIHistogramChart(chartTitle, uniqueKey, (GraphViewInterface*)*(nint*)((nint)view + 8));
         }
         else
         {
@@ -2579,10 +2579,10 @@ internal partial class Module1
         TreeViewInterface* treeViewIf)
     {
         TransportStreamDocImpl* doc = null;
-        doc = (TransportStreamDocImpl*)malloc(1068u);
+        doc = (TransportStreamDocImpl*)malloc(1072u);
         if (doc != null)
         {
-            memset((void*)doc, 0, 1068u);
+            memset((void*)doc, 0, 1072u);
             *(int*)doc = (int)nr;
             *(int*)((nint)doc + 4) = (int)nq;
             *(int*)((nint)doc + 8) = (int)np;
@@ -2593,7 +2593,7 @@ internal partial class Module1
             *(int*)((nint)doc + 28) = (int)nl;
             *(int*)((nint)doc + 32) = (int)nk;
             *(int*)((nint)doc + 36) = (int)nj;
-            *(int*)((nint)doc + 1064) = (int)treeViewIf;
+            *(nint*)((nint)doc + 1064) = (nint)treeViewIf;
             ys(treeViewIf, filename);
         }
         TreeDoc* result = (TreeDoc*)doc;
@@ -2611,7 +2611,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            yt((TreeViewInterface*)*(int*)((nint)doc + 1064), tagName, iconId, key);
+            yt((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, iconId, key);
             status = 0;
         }
         byte result;
@@ -2635,7 +2635,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            AddTreeComment((TreeViewInterface*)*(int*)((nint)doc + 1064), comment);
+            AddTreeComment((TreeViewInterface*)*(nint*)((nint)doc + 1064), comment);
             status = 0;
         }
         byte result;
@@ -2660,7 +2660,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            yv((TreeViewInterface*)*(int*)((nint)doc + 1064), name, value);
+            yv((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, value);
             status = 0;
         }
         byte result;
@@ -2685,7 +2685,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            yw((TreeViewInterface*)*(int*)((nint)doc + 1064), name, value);
+            yw((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, value);
             status = 0;
         }
         byte result;
@@ -2721,7 +2721,7 @@ internal partial class Module1
             memset((void*)((nint)doc + 40), 0, 1024u);
             strncpy((sbyte*)((nint)doc + 40), (sbyte*)ansiText.ToPointer(), (uint)System.Math.Min(text.Length, 1023));
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ansiText);
-            yy((TreeViewInterface*)*(int*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
+            yy((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
             status = 0;
         }
         byte result;
@@ -2748,7 +2748,7 @@ internal partial class Module1
         if (doc != null)
         {
             FormatHex(doc, data, start, len);
-            yz((TreeViewInterface*)*(int*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
+            yz((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
             status = 0;
         }
         byte result;
@@ -2775,7 +2775,7 @@ internal partial class Module1
         if (doc != null)
         {
             FormatAscii(doc, data, start, len);
-            yz((TreeViewInterface*)*(int*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
+            yz((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
             status = 0;
         }
         byte result;
@@ -2797,7 +2797,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            zb((TreeViewInterface*)*(int*)((nint)doc + 1064));
+            zb((TreeViewInterface*)*(nint*)((nint)doc + 1064));
             status = 0;
         }
         byte result;
@@ -2919,13 +2919,13 @@ internal partial class Module1
         TreeViewInterface* treeInterface)
     {
         SITreeViewImpl* view = null;
-        view = (SITreeViewImpl*)malloc(16u);
+        view = (SITreeViewImpl*)malloc(20u);
         if (view != null)
         {
-            memset((void*)view, 0, 16u);
+            memset((void*)view, 0, 20u);
             *(int*)view = (int)nt;
             *(int*)((nint)view + 4) = (int)ns;
-            *(int*)((nint)view + 12) = (int)treeInterface;
+            *(nint*)((nint)view + 12) = (nint)treeInterface;
         }
         SITreeView* result = (SITreeView*)view;
         return result;
@@ -2939,7 +2939,7 @@ internal partial class Module1
         SITreeViewImpl* view = (SITreeViewImpl*)pThis;
         if (view != null && transportStreamName != null)
         {
-            doc = newTransportStreamDoc(transportStreamName, (TreeViewInterface*)*(int*)((nint)view + 12));
+            doc = newTransportStreamDoc(transportStreamName, (TreeViewInterface*)*(nint*)((nint)view + 12));
         }
         else
         {
@@ -2960,7 +2960,7 @@ internal partial class Module1
         SIViewManagerImpl* manager = (SIViewManagerImpl*)pThis;
         if (manager != null)
         {
-            treeView = (SITreeView*)*(int*)((nint)manager + 12);
+            treeView = (SITreeView*)*(nint*)((nint)manager + 12);
         }
         else
         {

@@ -707,7 +707,7 @@ listViewMetadata.Name = "listViewMetadata";
       }
       else{
         saveFolderPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal) +
-                         "\\" +
+                         Path.DirectorySeparatorChar +
                          "DemuxToyLite";
       }
       

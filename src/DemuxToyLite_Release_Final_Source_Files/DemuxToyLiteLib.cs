@@ -447,8 +447,9 @@ public class DemuxToySettings
 		//General Settings
 		this.broadcastRecordLists = false;
 		this.audioCodec = true;
-		this.settingsPath = System.String.Concat(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "\\DemuxToyLite");
-		this.outputPath = System.String.Concat(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "\\DemuxToyLite");
+		this.settingsPath = System.String.Concat(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), System.IO.Path.DirectorySeparatorChar.ToString(), "DemuxToyLite");
+		this.outputPath = System.String.Concat(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), System.IO.Path.DirectorySeparatorChar.ToString(), "DemuxToyLite");
+		System.IO.Directory.CreateDirectory(this.settingsPath);
 
 	}	
 
@@ -473,9 +474,9 @@ public class DemuxToySettings
 		{
 			serializerIn = new XmlSerializer(settings.GetType());
 
-			if(System.IO.File.Exists(System.String.Concat(this.settingsPath, "\\settings.xml")))
+			if(System.IO.File.Exists(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml")))
 			{
-				fileIn = System.IO.File.OpenRead(System.String.Concat(this.settingsPath, "\\settings.xml"));			
+				fileIn = System.IO.File.OpenRead(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));			
 		        objFileName = settings.settingsPath; //path lost on out of scope. save it
 				settings = (DemuxToySettings)serializerIn.Deserialize((Stream)fileIn);
 				settings.settingsPath = objFileName; //restore the path. the path is not in the file that was out of scope
@@ -483,7 +484,7 @@ public class DemuxToySettings
 			}	
 			else
 			{
-			    anotherFile = System.IO.File.OpenWrite(System.String.Concat(this.settingsPath, "\\settings.xml"));	
+			    anotherFile = System.IO.File.OpenWrite(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));	
 			    serializerIn.Serialize( (Stream)anotherFile, (object)settings);
 			    anotherFile.Close();
 			}
@@ -513,9 +514,9 @@ public class DemuxToySettings
 		{
 			serializerIn = new XmlSerializer(settings.GetType());
 
-			System.IO.File.Delete(System.String.Concat(this.settingsPath, "\\settings.xml"));
+			System.IO.File.Delete(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));
 
-			fileIn = System.IO.File.OpenWrite(System.String.Concat(this.settingsPath, "\\settings.xml"));			
+			fileIn = System.IO.File.OpenWrite(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));			
 			serializerIn.Serialize( (Stream)fileIn, (object)settings);
 			fileIn.Close();
 		}

@@ -8,8 +8,6 @@ using System.Web;
 using System.ServiceModel;
 using System.Xml.Serialization;
 
-using RenbeRenLib;
-
 namespace DemuxToyCpp
 {
     public partial class Form1 : Form
@@ -52,7 +50,7 @@ namespace DemuxToyCpp
 
         private DemuxToyListView listViewBoquet = new DemuxToyListView();
 
-        private DemuxToyProgress scanProgress = new DemuxToyProgress();
+        private DemuxToyProgress scanProgress;
         private DemuxToyHistogram histogramView = new DemuxToyHistogram();
         private string saveFolderPath = "";
         delegate void AddChildNode(TreeNode parent, int image, int postHa, string text, int rePort, int priority);   // 型を宣言
@@ -220,10 +218,5 @@ namespace DemuxToyCpp
         private TabPage tagPageRepetition;
         private TabPage tabPageBouquets;
         private System.ComponentModel.IContainer components;
-
-        public Form1()
-        {
-            InitializeComponent();
-        }
     }
 }
