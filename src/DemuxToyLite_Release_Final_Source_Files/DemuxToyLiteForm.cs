@@ -168,6 +168,8 @@ namespace DemuxToyCpp
 			demuxToySeries.Points.Add(p17);
 			if(histogramData->binCount > 18)
 			demuxToySeries.Points.Add(p18);
+			if(histogramData->binCount > 19)
+			demuxToySeries.Points.Add(p19);
 			
 			demuxToySeries.SmartLabelStyle.AllowOutsidePlotArea = System.Windows.Forms.DataVisualization.Charting.LabelOutsidePlotAreaStyle.Yes;
 			this.chartPCRAccuracy.Series.Add(demuxToySeries);
