@@ -87,6 +87,7 @@ internal unsafe class DemuxToyCore
 		new String[] { "Stream", "Service id", "Event id", "Target service id", "Target event id" },
 		new String[] { "Stream", "Bouquet id", "Bouquet name", "Services" } };
 
+	private const int MAX_RULE_ROWS = 100;
 	private static readonly String[] extensions = { ".ts", ".mpg", ".trp", ".m2t", ".m2ts", ".tp" };
 
 	// the views and the progress root of DemuxLibInterface
@@ -291,7 +292,18 @@ internal unsafe class DemuxToyCore
 		writeDoc(doc, ts.si);
 		Module1.DocRelease(doc);
 
-		foreach (String[] row in ts.violations.OrderBy(row => long.Parse(row[4])))
+		// at most MAX_RULE_ROWS rows of a rule, then one that counts the others (all are in the report)
+		List<String[]> violations = new List<String[]>();
+		foreach (IGrouping<String, String[]> rule in ts.violations.GroupBy(row => row[2]))
+		{
+			violations.AddRange(rule.Take(MAX_RULE_ROWS));
+			if (rule.Count() > MAX_RULE_ROWS)
+			{
+				String[] last = rule.Last();
+				violations.Add(new String[] { last[0], last[1], last[2], "-", last[4], (rule.Count() - MAX_RULE_ROWS).ToString() + " more, in the report" });
+			}
+		}
+		foreach (String[] row in violations.OrderBy(row => long.Parse(row[4])))
 		{
 			addRow(LIST_VIOLATIONS, row, int.Parse(row[1]), 0, 0);
 		}
@@ -466,7 +478,7 @@ internal unsafe class DemuxToyCore
 		public SortedDictionary<int, List<double>> pcrIntervals = new SortedDictionary<int, List<double>>();
 		private Dictionary<int, long[]> lastPcr = new Dictionary<int, long[]>();   // PID: value, packet, count
 		private int ratePid = -1;
-		private long firstRatePcr, firstRatePacket, lastRatePcr, lastRatePacket;
+		private long ratePackets, rateTicks;   // between the measured PCRs of the first PCR PID
 		public List<String[]> violations = new List<String[]>();
 		public List<String[]> sectionRows = new List<String[]>(), casRows = new List<String[]>();
 		public List<String[]> serviceRows = new List<String[]>(), subtitleRows = new List<String[]>(), teletextRows = new List<String[]>();
@@ -568,22 +580,24 @@ internal unsafe class DemuxToyCore
 					ticks += 300L << 33;   // the 33 bit base wrapped
 				}
 				double interval = ticks / 27000.0;
-				pcrIntervals[pid].Add(interval);
-				if (interval > ruleLimits[(int)Rule.PcrRepetition])
+				// more than a second: the PCR jumped (a splice) without its discontinuity_indicator, not measured
+				if (interval <= 1000)
 				{
-					violation(Rule.PcrRepetition, pid, "PCR interval " + interval.ToString("0.0") + " ms");
-				}
-				if (pid == ratePid)
-				{
-					lastRatePcr += ticks;
-					lastRatePacket = packetNumber;
+					pcrIntervals[pid].Add(interval);
+					if (interval > ruleLimits[(int)Rule.PcrRepetition])
+					{
+						violation(Rule.PcrRepetition, pid, "PCR interval " + interval.ToString("0.0") + " ms");
+					}
+					if (pid == ratePid)
+					{
+						rateTicks += ticks;
+						ratePackets += packetNumber - last[1];
+					}
 				}
 			}
 			if (ratePid < 0)
 			{
 				ratePid = pid;
-				firstRatePcr = lastRatePcr = value;
-				firstRatePacket = lastRatePacket = packetNumber;
 			}
 			lastPcr[pid] = new long[] { value, packetNumber, last == null ? 1 : last[2] + 1 };
 		}
@@ -591,7 +605,7 @@ internal unsafe class DemuxToyCore
 		// the transport stream's bit rate from its first PCR PID; 0 before two PCRs
 		private double bitRate()
 		{
-			return lastRatePcr == firstRatePcr ? 0 : (lastRatePacket - firstRatePacket) * 188 * 8 * 27000000.0 / (lastRatePcr - firstRatePcr);
+			return rateTicks == 0 ? 0 : ratePackets * 188 * 8 * 27000000.0 / rateTicks;
 		}
 
 		//========================================

@@ -80,6 +80,17 @@ public class RuleTests
 	{
 		Assert.Equal(new[] { "PCR repetition error", "0x0100", "545", "PCR interval 60.0 ms" },
 			Violations(new TestStream { Pcr = t => t % 20 == 5 && t != 505 && t != 525 }).Single());
+		// a stream spliced to itself: its PCR jumps back, which is no interval
+		Assert.DoesNotContain("PCR repetition error", Violations(new TestStream(), packets => packets.AddRange(new TestStream().Build().Packets)).Select(row => row[0]));
+	}
+
+	// a rule broken 160 times lists 100 rows and one that counts the rest
+	[Fact]
+	public void ARuleListsAHundredRowsThenCountsTheRest()
+	{
+		List<String[]> violations = Violations(new TestStream { Duration = 8000, Pcr = t => t % 50 == 5 });
+		Assert.Equal(101, violations.Count);
+		Assert.Equal(new[] { "PCR repetition error", "-", "7955", "59 more, in the report" }, violations.Last());
 	}
 
 	[Fact]

@@ -70,13 +70,26 @@ namespace DemuxToyCpp
 			openWebSite();
 		}
 
+		// a file or a web page in the system's default program: the shell's on Windows, xdg-open's elsewhere
+		private static void openWithDefaultProgram(String target)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				Process.Start("xdg-open", System.String.Concat("\"", target, "\""));
+			}
+			else
+			{
+				Process.Start(target);
+			}
+		}
+
 		// the product's web page in the system's browser
 		private void openWebSite()
 		{
 			String address = System.String.Concat("http://", labelWebSite.Text);
 			try
 			{
-				Process.Start(address);
+				openWithDefaultProgram(address);
 			}
 			catch (Exception)
 			{
@@ -340,7 +353,7 @@ namespace DemuxToyCpp
 			}
 			try
 			{
-				Process.Start(report);
+				openWithDefaultProgram(report);
 			}
 			catch (Exception)
 			{
