@@ -30,7 +30,7 @@ public class ScanTests
 			Assert.Contains("program_map_PID: 0x1000", texts);
 			Assert.Contains("service_name: Test One", texts);
 
-			Assert.Equal(new[] { "0x0000", "0x0001", "0x0011", "0x0100", "0x0101", "0x0102", "0x0103", "0x0300", "0x1000" }.Where(pid => pid != "0x0300"),
+			Assert.Equal(new[] { "0x0000", "0x0001", "0x0011", "0x0100", "0x0101", "0x0102", "0x0103", "0x1000" },
 				driver.Rows("listViewPID").Select(row => row[1]));
 			int audio = stream.Packets.Count(packet => (((packet[1] & 0x1F) << 8) | packet[2]) == 0x101);
 			Assert.Equal(new[] { "one.ts", "0x0101", "MPEG-1 audio of program 1", audio.ToString(), (audio * 100.0 / 1000).ToString("0.00") },
