@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DemuxToyCpp;
 using Xunit;
 
 public class SettingsTests
@@ -19,6 +20,24 @@ public class SettingsTests
 		{
 			Assert.True(driver.Field<CheckBox>("checkBoxHiddenPids").Checked);
 			Assert.False(driver.Field<CheckBox>("checkBoxRawDescriptors").Checked);
+		}
+	}
+
+	// settings that load as none: the start says so and ends, and does not go on without them
+	[Fact]
+	public void SettingsThatCannotBeLoadedAreToldAndEndTheStart()
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(FormDriver.SettingsFile));
+		File.WriteAllText(FormDriver.SettingsFile, "<DemuxToySettings xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:nil=\"true\" />");
+		try
+		{
+			Func<String> message = FormDriver.DismissMessageBox();
+			Assert.Throws<NullReferenceException>(() => new Form1());
+			Assert.StartsWith("The settings could not be loaded: ", message());
+		}
+		finally
+		{
+			File.Delete(FormDriver.SettingsFile);
 		}
 	}
 

@@ -718,9 +718,11 @@ listViewMetadata.Name = "listViewMetadata";
       defaultAppSettings();
     }
     
-    catch(Exception)
+    catch(Exception exception)
     {
-      ;
+      MessageBox.Show(System.String.Concat("The settings could not be loaded: ", exception.Message, " DemuxToy Lite will close."), "DemuxToy Lite");
+      demuxLib.release();
+      throw;
     }
    
 

@@ -491,7 +491,10 @@ public class DemuxToySettings
 		}
 		catch ( System.Exception )
 		{
-		   
+			if(fileIn != null)
+			{
+				fileIn.Close();
+			}
 		}
 		return settings;
 	}
@@ -499,7 +502,7 @@ public class DemuxToySettings
 	//=========================================
 	/// public void saveSettings()
 	///
-	/// Function:   This function saves the Settings out to an XML file - it deletes an old one first
+	/// Function:   This function saves the Settings out to an XML file - it writes a new one, then puts it in place of the old one
 	/// Parameters: 
 	///			    DemuxToySettings settings - reference back to the settings we are using.
 	/// Returns:	void
@@ -514,15 +517,19 @@ public class DemuxToySettings
 		{
 			serializerIn = new XmlSerializer(settings.GetType());
 
-			System.IO.File.Delete(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));
-
-			fileIn = System.IO.File.OpenWrite(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));			
+			fileIn = System.IO.File.Create(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml.new"));			
 			serializerIn.Serialize( (Stream)fileIn, (object)settings);
 			fileIn.Close();
+
+			System.IO.File.Delete(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));
+			System.IO.File.Move(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml.new"), System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));
 		}
 		catch ( System.Exception )
 		{
-		   
+			if(fileIn != null)
+			{
+				fileIn.Close();
+			}
 		}
 	}
 
