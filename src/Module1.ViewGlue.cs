@@ -1,5 +1,5 @@
 //=========================================
-/// Module1: the view glue that DemuxToyCS.cs lacks - the function slots that the view
+/// Module1: the view glue that Module1.cs lacks - the function slots that the view
 /// constructors store, the slot functions that are not there, and the Graph/List/TreeView
 /// interfaces that pass what the parsing core reports on to the managed controls.
 //=========================================

@@ -1,6 +1,6 @@
 //=========================================
 /// Module1: the C runtime's start-up state and the helpers of std::vector<histogram_t>
-/// that the CRT functions of DemuxToyCS.cs use. A managed start runs none of them.
+/// that the CRT functions of Module1.cs use. A managed start runs none of them.
 //=========================================
 internal partial class Module1
 {
