@@ -23,7 +23,7 @@ internal unsafe partial class DemuxLibInterface
 	private TreeViewInterface* treeInterface;
 	private GraphViewInterface* graphInterface;
 	private ListViewInterface* listInterfaces;
-	private cz* progressRoot;
+	private ProgressRoot* progressRoot;
 	private SITreeView* treeView;
 	private SIViewManagerImpl* viewManager;
 	private SIHistogramView* histogramView;
@@ -35,10 +35,10 @@ internal unsafe partial class DemuxLibInterface
 		sbyte* name;
 
 		treeInterface = (TreeViewInterface*)Module1.malloc((uint)sizeof(TreeViewInterface));
-		Module1.SetTreeViewRoot(Module1.AllocateTreeViewRoot((eu*)treeInterface), tree);
+		Module1.SetTreeViewRoot(Module1.AllocateTreeViewRoot((TreeViewRoot*)treeInterface), tree);
 		graphInterface = (GraphViewInterface*)Module1.malloc((uint)sizeof(GraphViewInterface));
-		Module1.SetHistogramRoot(Module1.AllocateHistogramRoot((er*)graphInterface), histogram);
-		progressRoot = (cz*)Module1.malloc((uint)sizeof(cz));
+		Module1.SetHistogramRoot(Module1.AllocateHistogramRoot((HistogramRoot*)graphInterface), histogram);
+		progressRoot = (ProgressRoot*)Module1.malloc((uint)sizeof(ProgressRoot));
 		Module1.SetProgressRoot(Module1.AllocateProgressRoot(progressRoot), progress);
 
 		listCount = views.Length;
@@ -46,7 +46,7 @@ internal unsafe partial class DemuxLibInterface
 		listViews = (SIListView**)Module1.malloc((uint)(sizeof(SIListView*) * listCount));
 		for (int i = 0; i < listCount; i++)
 		{
-			Module1.SetListViewRoot(Module1.AllocateListViewRoot((es*)&listInterfaces[i]), views[i]);
+			Module1.SetListViewRoot(Module1.AllocateListViewRoot((ListViewRoot*)&listInterfaces[i]), views[i]);
 			if (views[i].Parent == null)
 			{
 				// a list that no tab shows: its own window takes the glue's calls on this thread
@@ -85,15 +85,15 @@ internal unsafe partial class DemuxLibInterface
 		for (int i = 0; i < listCount; i++)
 		{
 			Module1.free(listViews[i]);
-			Module1.FreeListViewRoot((es*)&listInterfaces[i]);
+			Module1.FreeListViewRoot((ListViewRoot*)&listInterfaces[i]);
 		}
 		Module1.free(listViews);
 		Module1.free(listInterfaces);
 		Module1.free(histogramView);
 		Module1.free(viewManager);
 		Module1.free(treeView);
-		Module1.FreeTreeViewRoot((eu*)treeInterface);
-		Module1.FreeHistogramRoot((er*)graphInterface);
+		Module1.FreeTreeViewRoot((TreeViewRoot*)treeInterface);
+		Module1.FreeHistogramRoot((HistogramRoot*)graphInterface);
 		Module1.FreeProgressRoot(progressRoot);
 		Module1.free(treeInterface);
 		Module1.free(graphInterface);

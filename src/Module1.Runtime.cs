@@ -10,46 +10,46 @@ internal partial class Module1
     internal static __enative_startup_state __native_startup_state;
 
     // initialised flags: per-process, language support, native, CRT exit pending
-    internal static bool gb;
-    internal static bool gc;
-    internal static bool gd;
-    internal static bool gm;
+    internal static bool perProcessInitialized;
+    internal static bool languageSupportInitialized;
+    internal static bool nativeInitialized;
+    internal static bool crtExitPending;
     // application domains that loaded the module
-    internal static int ge;
+    internal static int domainCount;
 
     // process exit list: size, begin, end (encoded)
-    internal static uint gq;
-    internal static unsafe delegate*<void>* gr;
-    internal static unsafe delegate*<void>* gs;
+    internal static uint __exit_list_size;
+    internal static unsafe delegate*<void>* __onexitbegin;
+    internal static unsafe delegate*<void>* __onexitend;
 
     // facets registered for destruction at exit
-    internal static unsafe std._Fac_node* iq;
+    internal static unsafe std._Fac_node* _Fac_head;
 
     // the module has no per-process data and no native initialisers
-    internal static bool ra() { return false; }
-    internal static bool rb() { return false; }
+    internal static bool HasPerProcess() { return false; }
+    internal static bool HasNative() { return false; }
 
-    internal static void re() { gb = true; }
+    internal static void InitializePerProcess() { perProcessInitialized = true; }
 
-    internal static unsafe void rs(b.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* languageSupport)
     {
         InitializeDefaultAppDomain(languageSupport);
-        gc = true;
+        languageSupportInitialized = true;
     }
 
-    internal static void rv() { gb = false; gc = false; }
+    internal static void Uninitialize() { perProcessInitialized = false; languageSupportInitialized = false; }
 
-    internal static unsafe void si(object value)
+    internal static unsafe void AllocateLockHandle(object value)
     {
         lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static unsafe object sj()
+    internal static unsafe object GetLockObject()
     {
         return lockHandle == null ? null : System.Runtime.InteropServices.GCHandle.FromIntPtr((nint)lockHandle).Target;
     }
 
-    internal static unsafe void sk()
+    internal static unsafe void FreeLockHandle()
     {
         System.Runtime.InteropServices.GCHandle.FromIntPtr((nint)lockHandle).Free();
         lockHandle = null;
@@ -66,7 +66,7 @@ internal partial class Module1
 
     internal static unsafe void _app_exit_callback() { RunExitList(__onexitbegin_app_domain, __onexitend_app_domain); }
 
-    internal static unsafe void _exit_callback() { RunExitList(gr, gs); }
+    internal static unsafe void _exit_callback() { RunExitList(__onexitbegin, __onexitend); }
 
     internal static unsafe int _atexit_m_appdomain(delegate*<void> function)
     {
@@ -81,7 +81,7 @@ internal partial class Module1
     }
 
     // ~_Fac_node: drop the facet's reference, delete it when it was the last
-    internal static unsafe void tn(std._Fac_node* node)
+    internal static unsafe void DestructFacNode(std._Fac_node* node)
     {
         std.locale.facet* facet = DestroyFacet((std.locale.facet*)*(int*)((nint)node + 4));
         if (facet != null) { delete((void*)facet); }
@@ -92,57 +92,57 @@ internal partial class Module1
     //========================================
 
     // ~_Container_base_aux_alloc: frees the aux container
-    internal static unsafe void vk(std.ea* vector)
+    internal static unsafe void DestructContainerBaseAuxAlloc(std._Container_base_aux_alloc* vector)
     {
-        DeallocateAuxContainer((std.eb*)((nint)vector + 4), (std._Aux_cont*)*(int*)vector, 1u);
+        DeallocateAuxContainer((std.allocator<std._Aux_cont>*)((nint)vector + 4), (std._Aux_cont*)*(int*)vector, 1u);
     }
 
     // _Xlen
-    internal static void vu() { throw new System.ArgumentOutOfRangeException("vector<T> too long"); }
+    internal static void ThrowVectorTooLong() { throw new System.ArgumentOutOfRangeException("vector<T> too long"); }
 
-    internal static unsafe void wk(histogram_t* first, uint count, histogram_t* value, std.dw* allocator)
+    internal static unsafe void UninitializedFill(histogram_t* first, uint count, histogram_t* value, std.allocator<histogram_t>* allocator)
     {
         for (; count > 0u; count--, first++) { ConstructElement(allocator, first, value); }
     }
 
-    internal static unsafe void wl(histogram_t* first, histogram_t* last, std.dw* allocator)
+    internal static unsafe void DestroyElementRange(histogram_t* first, histogram_t* last, std.allocator<histogram_t>* allocator)
     {
         DestroyElements(first, last, allocator, GetPointerCategory(&first, &last));
     }
 
-    internal static unsafe histogram_t* wq(uint count, int hint) { return (histogram_t*)@new(count * 192u); }
+    internal static unsafe histogram_t* AllocateHistograms(uint count, int hint) { return (histogram_t*)@new(count * 192u); }
 
-    internal static unsafe std._Aux_cont* wr(uint count, int hint) { return (std._Aux_cont*)@new(count * 4u); }
+    internal static unsafe std._Aux_cont* AllocateAuxContainers(uint count, int hint) { return (std._Aux_cont*)@new(count * 4u); }
 
-    internal static unsafe histogram_t* wx(histogram_t* first, histogram_t* last, histogram_t* destination, std.dw* allocator)
+    internal static unsafe histogram_t* UninitializedCopy(histogram_t* first, histogram_t* last, histogram_t* destination, std.allocator<histogram_t>* allocator)
     {
         for (; first != last; first++, destination++) { ConstructElement(allocator, destination, first); }
         return destination;
     }
 
     // copy-constructs a histogram in place
-    internal static unsafe void xh(histogram_t* target, histogram_t* source)
+    internal static unsafe void ConstructHistogramCopy(histogram_t* target, histogram_t* source)
     {
-        ConstructString((std.ae*)((nint)target + 4));
-        ConstructString((std.ae*)((nint)target + 32));
+        ConstructString((std.basic_string*)((nint)target + 4));
+        ConstructString((std.basic_string*)((nint)target + 32));
         AssignHistogram(target, source);
     }
 
-    internal static unsafe histogram_t* xk(histogram_t* first, histogram_t* last, histogram_t* destination, std.dw* allocator)
+    internal static unsafe histogram_t* UninitializedMove(histogram_t* first, histogram_t* last, histogram_t* destination, std.allocator<histogram_t>* allocator)
     {
-        return wx(first, last, destination, allocator);
+        return UninitializedCopy(first, last, destination, allocator);
     }
 
     // _Getmycont: the vector that owns the iterator's aux container
-    internal static unsafe std._Container_base_aux* ug(std._Iterator_base_aux* iterator)
+    internal static unsafe std._Container_base_aux* GetIteratorContainer(std._Iterator_base_aux* iterator)
     {
         return *(int*)iterator == 0 ? null : GetAuxContainer((std._Aux_cont*)*(int*)iterator);
     }
 
     // ~histogram_t
-    internal static unsafe void ur(histogram_t* histogram)
+    internal static unsafe void DestructHistogram(histogram_t* histogram)
     {
-        DestroyString((std.ae*)((nint)histogram + 32));
-        DestroyString((std.ae*)((nint)histogram + 4));
+        DestroyString((std.basic_string*)((nint)histogram + 32));
+        DestroyString((std.basic_string*)((nint)histogram + 4));
     }
 }

@@ -6,54 +6,54 @@
 internal partial class Module1
 {
     // SIHistogramChart slots
-    internal static unsafe delegate*<SIHistogramChart*, void> mq = &ChartRelease;
-    internal static unsafe delegate*<SIHistogramChart*, sbyte*, void> mp = &ChartSetTitle;
-    internal static unsafe delegate*<SIHistogramChart*, sbyte*, void> mo = &ChartSetLegend;
-    internal static unsafe delegate*<SIHistogramChart*, double, void> mn = &ChartSetAxisMinimum;
-    internal static unsafe delegate*<SIHistogramChart*, double, void> mm = &ChartSetAxisMaximum;
-    internal static unsafe delegate*<SIHistogramChart*, int, void> ml = &ChartSetBins;
-    internal static unsafe delegate*<SIHistogramChart*, uint, void> mk = &ChartSetBinWidth;
-    internal static unsafe delegate*<SIHistogramChart*, double, void> mj = &ChartSetRangeMinimum;
-    internal static unsafe delegate*<SIHistogramChart*, double, void> mi = &ChartSetRangeMaximum;
-    internal static unsafe delegate*<SIHistogramChart*, uint, void> mh = &ChartSetYMaximum;
-    internal static unsafe delegate*<SIHistogramChart*, int, uint, void> mg = &ChartSetBinFrequency;
-    internal static unsafe delegate*<SIHistogramChart*, void> mf = &ChartFinish;
+    internal static unsafe delegate*<SIHistogramChart*, void> chartReleaseSlot = &ChartRelease;
+    internal static unsafe delegate*<SIHistogramChart*, sbyte*, void> chartSetTitleSlot = &ChartSetTitle;
+    internal static unsafe delegate*<SIHistogramChart*, sbyte*, void> chartSetLegendSlot = &ChartSetLegend;
+    internal static unsafe delegate*<SIHistogramChart*, double, void> chartSetAxisMinimumSlot = &ChartSetAxisMinimum;
+    internal static unsafe delegate*<SIHistogramChart*, double, void> chartSetAxisMaximumSlot = &ChartSetAxisMaximum;
+    internal static unsafe delegate*<SIHistogramChart*, int, void> chartSetBinsSlot = &ChartSetBins;
+    internal static unsafe delegate*<SIHistogramChart*, uint, void> chartSetBinWidthSlot = &ChartSetBinWidth;
+    internal static unsafe delegate*<SIHistogramChart*, double, void> chartSetRangeMinimumSlot = &ChartSetRangeMinimum;
+    internal static unsafe delegate*<SIHistogramChart*, double, void> chartSetRangeMaximumSlot = &ChartSetRangeMaximum;
+    internal static unsafe delegate*<SIHistogramChart*, uint, void> chartSetYMaximumSlot = &ChartSetYMaximum;
+    internal static unsafe delegate*<SIHistogramChart*, int, uint, void> chartSetBinFrequencySlot = &ChartSetBinFrequency;
+    internal static unsafe delegate*<SIHistogramChart*, void> chartFinishSlot = &ChartFinish;
 
     // SIListView slots
-    internal static unsafe delegate*<SIListView*, sbyte*, int> ne = &ListAddColumn;
-    internal static unsafe delegate*<SIListView*, void> nd = &ListReset;
-    internal static unsafe delegate*<SIListView*, sbyte*, SIListViewItem*> nc = &ListCreateItem;
-    internal static unsafe delegate*<SIListView*, SIListViewItem*, int> nb = &ListAddItem;
-    internal static unsafe delegate*<SIListView*, void> na = &ListRelease;
-    internal static unsafe delegate*<SIListView*, SIListViewItem*, int, int> mw = &ListInsertItem;
+    internal static unsafe delegate*<SIListView*, sbyte*, int> listAddColumnSlot = &ListAddColumn;
+    internal static unsafe delegate*<SIListView*, void> listResetSlot = &ListReset;
+    internal static unsafe delegate*<SIListView*, sbyte*, SIListViewItem*> listCreateItemSlot = &ListCreateItem;
+    internal static unsafe delegate*<SIListView*, SIListViewItem*, int> listAddItemSlot = &ListAddItem;
+    internal static unsafe delegate*<SIListView*, void> listReleaseSlot = &ListRelease;
+    internal static unsafe delegate*<SIListView*, SIListViewItem*, int, int> listInsertItemSlot = &ListInsertItem;
 
     // SIListViewItem slots
-    internal static unsafe delegate*<SIListViewItem*, uint, void> mz = &ItemSetKey;
-    internal static unsafe delegate*<SIListViewItem*, void> my = &ItemRelease;
-    internal static unsafe delegate*<SIListViewItem*, byte, void> mx = &ItemSetPriority;
-    internal static unsafe delegate*<SIListViewItem*, int, void> mv = &ItemSetIcon;
-    internal static unsafe delegate*<SIListViewItem*, sbyte*, void> mu = &ItemAddText;
-    internal static unsafe delegate*<SIListViewItem*, int, void> mt = &ItemAddInt;
+    internal static unsafe delegate*<SIListViewItem*, uint, void> itemSetKeySlot = &ItemSetKey;
+    internal static unsafe delegate*<SIListViewItem*, void> itemReleaseSlot = &ItemRelease;
+    internal static unsafe delegate*<SIListViewItem*, byte, void> itemSetPrioritySlot = &ItemSetPriority;
+    internal static unsafe delegate*<SIListViewItem*, int, void> itemSetIconSlot = &ItemSetIcon;
+    internal static unsafe delegate*<SIListViewItem*, sbyte*, void> itemAddTextSlot = &ItemAddText;
+    internal static unsafe delegate*<SIListViewItem*, int, void> itemAddIntSlot = &ItemAddInt;
 
     // SIHistogramView slots
-    internal static unsafe delegate*<SIHistogramView*, sbyte*, uint, SIHistogramChart*> ng = &HistogramViewCreateChart;
-    internal static unsafe delegate*<SIHistogramView*, int> nf = &HistogramViewRelease;
+    internal static unsafe delegate*<SIHistogramView*, sbyte*, uint, SIHistogramChart*> histogramViewCreateChartSlot = &HistogramViewCreateChart;
+    internal static unsafe delegate*<SIHistogramView*, int> histogramViewReleaseSlot = &HistogramViewRelease;
 
     // TreeDoc slots
-    internal static unsafe delegate*<TreeDoc*, int, uint, sbyte*, byte> nr = &DocAddTag;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, byte> nq = &DocAddComment;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, sbyte*, byte> np = &DocAddStringValue;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, int, byte> no = &DocAddIntValue;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, uint, byte> ni = &DocAddHexValue;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, byte*, ushort, byte> nn = &DocAddText;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, byte*, int, int, byte> nm = &DocAddHexData;
-    internal static unsafe delegate*<TreeDoc*, sbyte*, byte*, int, int, byte> nl = &DocAddAsciiData;
-    internal static unsafe delegate*<TreeDoc*, byte> nk = &DocCloseTag;
-    internal static unsafe delegate*<TreeDoc*, void> nj = &DocRelease;
+    internal static unsafe delegate*<TreeDoc*, int, uint, sbyte*, byte> docAddTagSlot = &DocAddTag;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, byte> docAddCommentSlot = &DocAddComment;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, sbyte*, byte> docAddStringValueSlot = &DocAddStringValue;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, int, byte> docAddIntValueSlot = &DocAddIntValue;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, uint, byte> docAddHexValueSlot = &DocAddHexValue;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, byte*, ushort, byte> docAddTextSlot = &DocAddText;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, byte*, int, int, byte> docAddHexDataSlot = &DocAddHexData;
+    internal static unsafe delegate*<TreeDoc*, sbyte*, byte*, int, int, byte> docAddAsciiDataSlot = &DocAddAsciiData;
+    internal static unsafe delegate*<TreeDoc*, byte> docCloseTagSlot = &DocCloseTag;
+    internal static unsafe delegate*<TreeDoc*, void> docReleaseSlot = &DocRelease;
 
     // SITreeView slots
-    internal static unsafe delegate*<SITreeView*, sbyte*, TreeDoc*> nt = &TreeViewCreateDoc;
-    internal static unsafe delegate*<SITreeView*, int> ns = &TreeViewRelease;
+    internal static unsafe delegate*<SITreeView*, sbyte*, TreeDoc*> treeViewCreateDocSlot = &TreeViewCreateDoc;
+    internal static unsafe delegate*<SITreeView*, int> treeViewReleaseSlot = &TreeViewRelease;
 
     //========================================
     // @param (SIListViewItem*) the item
@@ -103,130 +103,130 @@ internal partial class Module1
         memset((void*)((nint)doc + 40), 0, 1024u);
         strncpy((sbyte*)((nint)doc + 40), (sbyte*)text.ToPointer(), 1023u);
         System.Runtime.InteropServices.Marshal.FreeHGlobal(text);
-        yv((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, (sbyte*)((nint)doc + 40));
+        TreeViewAddValue((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, (sbyte*)((nint)doc + 40));
         return 1;
     }
 
     //========================================
     // GraphViewInterface: the chart being built, passed on to the DemuxToyHistogram of its root
     //========================================
-    internal static unsafe void xq(GraphViewInterface* graphView, uint key)
+    internal static unsafe void GraphViewChartComplete(GraphViewInterface* graphView, uint key)
     {
-        GetHistogramRoot((er*)graphView).chartComplete(key);
+        GetHistogramRoot((HistogramRoot*)graphView).chartComplete(key);
     }
 
-    internal static unsafe void xr(GraphViewInterface* graphView, sbyte* title)
+    internal static unsafe void GraphViewSetTitle(GraphViewInterface* graphView, sbyte* title)
     {
-        GetHistogramRoot((er*)graphView).title = new System.String(title);
+        GetHistogramRoot((HistogramRoot*)graphView).title = new System.String(title);
     }
 
-    internal static unsafe void xs(GraphViewInterface* graphView, sbyte* legend)
+    internal static unsafe void GraphViewSetLegend(GraphViewInterface* graphView, sbyte* legend)
     {
-        GetHistogramRoot((er*)graphView).legend = new System.String(legend);
+        GetHistogramRoot((HistogramRoot*)graphView).legend = new System.String(legend);
     }
 
-    internal static unsafe void xt(GraphViewInterface* graphView, double min)
+    internal static unsafe void GraphViewSetAxisMinimum(GraphViewInterface* graphView, double min)
     {
-        GetHistogramRoot((er*)graphView).axisMinimum = min;
+        GetHistogramRoot((HistogramRoot*)graphView).axisMinimum = min;
     }
 
-    internal static unsafe void xu(GraphViewInterface* graphView, double max)
+    internal static unsafe void GraphViewSetAxisMaximum(GraphViewInterface* graphView, double max)
     {
-        GetHistogramRoot((er*)graphView).axisMaximum = max;
+        GetHistogramRoot((HistogramRoot*)graphView).axisMaximum = max;
     }
 
-    internal static unsafe void xv(GraphViewInterface* graphView, int bins)
+    internal static unsafe void GraphViewSetBins(GraphViewInterface* graphView, int bins)
     {
-        GetHistogramRoot((er*)graphView).bins = bins;
+        GetHistogramRoot((HistogramRoot*)graphView).bins = bins;
     }
 
-    internal static unsafe void xw(GraphViewInterface* graphView, uint width)
+    internal static unsafe void GraphViewSetBinWidth(GraphViewInterface* graphView, uint width)
     {
-        GetHistogramRoot((er*)graphView).binWidth = (int)width;
+        GetHistogramRoot((HistogramRoot*)graphView).binWidth = (int)width;
     }
 
-    internal static unsafe void xx(GraphViewInterface* graphView, double min)
+    internal static unsafe void GraphViewSetRangeMinimum(GraphViewInterface* graphView, double min)
     {
-        GetHistogramRoot((er*)graphView).rangeMinimum = min;
+        GetHistogramRoot((HistogramRoot*)graphView).rangeMinimum = min;
     }
 
-    internal static unsafe void xy(GraphViewInterface* graphView, double max)
+    internal static unsafe void GraphViewSetRangeMaximum(GraphViewInterface* graphView, double max)
     {
-        GetHistogramRoot((er*)graphView).rangeMaximum = max;
+        GetHistogramRoot((HistogramRoot*)graphView).rangeMaximum = max;
     }
 
-    internal static unsafe void xz(GraphViewInterface* graphView, uint yMax)
+    internal static unsafe void GraphViewSetYMaximum(GraphViewInterface* graphView, uint yMax)
     {
-        GetHistogramRoot((er*)graphView).yMaximum = yMax;
+        GetHistogramRoot((HistogramRoot*)graphView).yMaximum = yMax;
     }
 
-    internal static unsafe void ya(GraphViewInterface* graphView, int bin, uint frequency)
+    internal static unsafe void GraphViewSetBinFrequency(GraphViewInterface* graphView, int bin, uint frequency)
     {
-        GetHistogramRoot((er*)graphView).setBinFrequency(bin, frequency);
+        GetHistogramRoot((HistogramRoot*)graphView).setBinFrequency(bin, frequency);
     }
 
     //========================================
     // ListViewInterface: invokes the delegates of the DemuxToyListView of its root
     //========================================
-    internal static unsafe void yi(ListViewInterface* listView, sbyte* columnName)
+    internal static unsafe void ListViewAddColumn(ListViewInterface* listView, sbyte* columnName)
     {
-        DemuxToyListView view = GetListViewRoot((es*)listView);
+        DemuxToyListView view = GetListViewRoot((ListViewRoot*)listView);
         view.Invoke(view.myDelegateAddColumn, new object[] { new System.String(columnName) });
     }
 
-    internal static unsafe void yj(ListViewInterface* listView)
+    internal static unsafe void ListViewReset(ListViewInterface* listView)
     {
-        DemuxToyListView view = GetListViewRoot((es*)listView);
+        DemuxToyListView view = GetListViewRoot((ListViewRoot*)listView);
         view.Invoke(view.myDelegateResetList);
     }
 
-    internal static unsafe void yk(ListViewInterface* listView, sbyte* text, int priority, int icon, int key)
+    internal static unsafe void ListViewAddItem(ListViewInterface* listView, sbyte* text, int priority, int icon, int key)
     {
-        DemuxToyListView view = GetListViewRoot((es*)listView);
+        DemuxToyListView view = GetListViewRoot((ListViewRoot*)listView);
         view.Invoke(view.myDelegateAddItem, new object[] { new System.String(text), priority, icon, key });
     }
 
     //========================================
     // TreeViewInterface: invokes the delegates of the DemuxToyTreeView of its root
     //========================================
-    internal static unsafe void ys(TreeViewInterface* treeView, sbyte* name)
+    internal static unsafe void TreeViewSetName(TreeViewInterface* treeView, sbyte* name)
     {
-        DemuxToyTreeView view = GetTreeViewRoot((eu*)treeView);
+        DemuxToyTreeView view = GetTreeViewRoot((TreeViewRoot*)treeView);
         view.Invoke(view.myDelegateSetName, new object[] { new System.String(name) });
     }
 
-    internal static unsafe void yt(TreeViewInterface* treeView, sbyte* tagName, int iconId, uint key)
+    internal static unsafe void TreeViewAddTag(TreeViewInterface* treeView, sbyte* tagName, int iconId, uint key)
     {
-        DemuxToyTreeView view = GetTreeViewRoot((eu*)treeView);
+        DemuxToyTreeView view = GetTreeViewRoot((TreeViewRoot*)treeView);
         view.Invoke(view.myDelegateAddNode, new object[] { new System.String(tagName), iconId, true });
     }
 
     // a value: a leaf "name: value" under the open tag
-    internal static unsafe void yv(TreeViewInterface* treeView, sbyte* name, sbyte* value)
+    internal static unsafe void TreeViewAddValue(TreeViewInterface* treeView, sbyte* name, sbyte* value)
     {
-        DemuxToyTreeView view = GetTreeViewRoot((eu*)treeView);
+        DemuxToyTreeView view = GetTreeViewRoot((TreeViewRoot*)treeView);
         view.Invoke(view.myDelegateAddNode, new object[] { System.String.Concat(new System.String(name), ": ", new System.String(value)), 8, false });
     }
 
-    internal static unsafe void yw(TreeViewInterface* treeView, sbyte* name, int value)
+    internal static unsafe void TreeViewAddIntValue(TreeViewInterface* treeView, sbyte* name, int value)
     {
-        DemuxToyTreeView view = GetTreeViewRoot((eu*)treeView);
+        DemuxToyTreeView view = GetTreeViewRoot((TreeViewRoot*)treeView);
         view.Invoke(view.myDelegateAddNode, new object[] { System.String.Concat(new System.String(name), ": ", value.ToString()), 8, false });
     }
 
-    internal static unsafe void yy(TreeViewInterface* treeView, sbyte* tagName, sbyte* text)
+    internal static unsafe void TreeViewAddText(TreeViewInterface* treeView, sbyte* tagName, sbyte* text)
     {
-        yv(treeView, tagName, text);
+        TreeViewAddValue(treeView, tagName, text);
     }
 
-    internal static unsafe void yz(TreeViewInterface* treeView, sbyte* tagName, sbyte* data)
+    internal static unsafe void TreeViewAddData(TreeViewInterface* treeView, sbyte* tagName, sbyte* data)
     {
-        yv(treeView, tagName, data);
+        TreeViewAddValue(treeView, tagName, data);
     }
 
-    internal static unsafe void zb(TreeViewInterface* treeView)
+    internal static unsafe void TreeViewCloseTag(TreeViewInterface* treeView)
     {
-        DemuxToyTreeView view = GetTreeViewRoot((eu*)treeView);
+        DemuxToyTreeView view = GetTreeViewRoot((TreeViewRoot*)treeView);
         view.Invoke(view.myDelegateEndElement);
     }
 }

@@ -236,7 +236,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe std.ae* ConstructString(std.ae* target, std.ae* source);
+    public static extern unsafe std.basic_string* ConstructString(std.basic_string* target, std.basic_string* source);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -250,7 +250,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe void DestroyString(std.ae* target);
+    public static extern unsafe void DestroyString(std.basic_string* target);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -264,7 +264,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe sbyte* GetStringData(std.ae* target);
+    public static extern unsafe sbyte* GetStringData(std.basic_string* target);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -505,7 +505,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe std.dc* ConstructErrorCopy(std.dc* target, std.dc* source);
+    public static extern unsafe std.error_copy* ConstructErrorCopy(std.error_copy* target, std.error_copy* source);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -579,7 +579,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe std.ae* ConstructString(std.ae* target);
+    public static extern unsafe std.basic_string* ConstructString(std.basic_string* target);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -593,7 +593,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe std.ae* AssignString(std.ae* target, sbyte* text);
+    public static extern unsafe std.basic_string* AssignString(std.basic_string* target, sbyte* text);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -607,7 +607,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe std.ae* ConstructString(std.ae* target, sbyte* text);
+    public static extern unsafe std.basic_string* ConstructString(std.basic_string* target, sbyte* text);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -621,7 +621,7 @@ internal partial class Module1
         ),
         System.Security.SuppressUnmanagedCodeSecurity
     ]
-    public static extern unsafe std.ae* AssignString(std.ae* target, std.ae* source);
+    public static extern unsafe std.basic_string* AssignString(std.basic_string* target, std.basic_string* source);
 
     [
         System.Runtime.InteropServices.DllImport(
@@ -912,8 +912,8 @@ internal partial class Module1
     internal static bool IsInitializationPending()
     {
         int result;
-        if ((ra() && !gb)
-            || (rb() && !gd && __native_startup_state == __enative_startup_state.__uninitialized))
+        if ((HasPerProcess() && !perProcessInitialized)
+            || (HasNative() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized))
         {
             result = 1;
         }
@@ -928,7 +928,7 @@ internal partial class Module1
                  System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool GetInitializedState()
     {
-        return gc;
+        return languageSupportInitialized;
     }
 
     internal static void ResetModuleInitialized()
@@ -968,14 +968,14 @@ internal partial class Module1
 
     internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* languageSupport)
     {
-        SetStringHandle((g*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        re();
+        SetStringHandle((StringRoot*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializePerProcess();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void RegisterUnloadHandler(b.LanguageSupport* languageSupport)
     {
-        SetStringHandle((g*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+        SetStringHandle((StringRoot*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(OnDomainUnload));
     }
 
@@ -987,14 +987,14 @@ internal partial class Module1
     internal static unsafe int RunExitCallbacks(void* cookie)
     {
         _exit_callback();
-        gb = false;
-        if (gm)
+        perProcessInitialized = false;
+        if (crtExitPending)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            gm = false;
+            crtExitPending = false;
         }
-        gd = false;
+        nativeInitialized = false;
         return 0;
     }
 
@@ -1010,7 +1010,7 @@ internal partial class Module1
             && System.Threading.Interlocked.Exchange(ref domainUnloadStarted, 1) == 0)
         {
             bool lastReference;
-            if (System.Threading.Interlocked.Decrement(ref ge) == 0)
+            if (System.Threading.Interlocked.Decrement(ref domainCount) == 0)
             {
                 lastReference = true;
             }
@@ -1021,7 +1021,7 @@ internal partial class Module1
             _app_exit_callback();
             if (lastReference)
             {
-                rv();
+                Uninitialize();
             }
         }
     }
@@ -1039,7 +1039,7 @@ internal partial class Module1
         try
         {
             bool lastReference;
-            if (System.Threading.Interlocked.Decrement(ref ge) == 0)
+            if (System.Threading.Interlocked.Decrement(ref domainCount) == 0)
             {
                 lastReference = true;
             }
@@ -1050,7 +1050,7 @@ internal partial class Module1
             RunAppExitCallback();
             if (lastReference)
             {
-                rv();
+                Uninitialize();
             }
         }
         catch (System.Exception nestedException)
@@ -1076,7 +1076,7 @@ internal partial class Module1
             PrepareConstrainedRegions();
         try
         {
-            SetStringHandle((g*)languageSupport, "The C++ module failed to load.\n");
+            SetStringHandle((StringRoot*)languageSupport, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.
                 PrepareConstrainedRegions();
             try
@@ -1084,10 +1084,10 @@ internal partial class Module1
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref ge);
+                System.Threading.Interlocked.Increment(ref domainCount);
                 referenceTaken = true;
             }
-            rs(languageSupport);
+            InitializeLanguageSupport(languageSupport);
         }
         catch (System.Exception exception)
         {
@@ -1095,7 +1095,7 @@ internal partial class Module1
             {
                 CleanupAfterFailure(languageSupport, exception);
             }
-            ThrowModuleLoadException(GetStringHandle((g*)languageSupport), exception);
+            ThrowModuleLoadException(GetStringHandle((StringRoot*)languageSupport), exception);
         }
         catch
         {
@@ -1103,23 +1103,23 @@ internal partial class Module1
             {
                 CleanupAfterFailure(languageSupport, null);
             }
-            ThrowModuleLoadException(GetStringHandle((g*)languageSupport), null);
+            ThrowModuleLoadException(GetStringHandle((StringRoot*)languageSupport), null);
         }
     }
 
     internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* languageSupport)
     {
-        AllocateStringHandle((g*)languageSupport);
+        AllocateStringHandle((StringRoot*)languageSupport);
         return languageSupport;
     }
 
     internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* languageSupport)
     {
-        FreeStringHandle((g*)languageSupport);
+        FreeStringHandle((StringRoot*)languageSupport);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe g* AllocateStringHandle(g* root)
+    internal static unsafe StringRoot* AllocateStringHandle(StringRoot* root)
     {
         System.IntPtr handle =
             (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -1128,7 +1128,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeStringHandle(g* root)
+    internal static unsafe void FreeStringHandle(StringRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -1138,7 +1138,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe g* SetStringHandle(g* root, string text)
+    internal static unsafe StringRoot* SetStringHandle(StringRoot* root, string text)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -1147,7 +1147,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe string GetStringHandle(g* root)
+    internal static unsafe string GetStringHandle(StringRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -1171,7 +1171,7 @@ internal partial class Module1
     internal static unsafe void SetLockObject(object value)
     {
         lockHandle = null;
-        si(value);
+        AllocateLockHandle(value);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -1180,7 +1180,7 @@ internal partial class Module1
     internal static bool IsLockCreated()
     {
         int result;
-        if (sj() == null)
+        if (GetLockObject() == null)
         {
             result = 0;
         }
@@ -1198,7 +1198,7 @@ internal partial class Module1
         {
             object lockObject = new object();
             lockHandle = null;
-            si(lockObject);
+            AllocateLockHandle(lockObject);
             lockRefCount = 0;
         }
         lockRefCount = lockRefCount + 1;
@@ -1210,20 +1210,20 @@ internal partial class Module1
         lockRefCount = lockRefCount - 1;
         if (lockRefCount == 0)
         {
-            sk();
+            FreeLockHandle();
         }
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void EnterLock()
     {
-        System.Threading.Monitor.Enter(sj());
+        System.Threading.Monitor.Enter(GetLockObject());
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void ExitLock()
     {
-        System.Threading.Monitor.Exit(sj());
+        System.Threading.Monitor.Exit(GetLockObject());
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -1234,7 +1234,7 @@ internal partial class Module1
         bool entered = false;
         if (IsLockCreated())
         {
-            System.Threading.Monitor.Enter(sj());
+            System.Threading.Monitor.Enter(GetLockObject());
             entered = true;
         }
         return entered;
@@ -1248,7 +1248,7 @@ internal partial class Module1
         bool exited = false;
         if (IsLockCreated())
         {
-            System.Threading.Monitor.Exit(sj());
+            System.Threading.Monitor.Exit(GetLockObject());
             exited = true;
         }
         return exited;
@@ -1269,7 +1269,7 @@ internal partial class Module1
         lockRefCount = lockRefCount - 1;
         if (lockRefCount == 0)
         {
-            sk();
+            FreeLockHandle();
         }
     }
 
@@ -1282,9 +1282,9 @@ internal partial class Module1
         {
             System.IntPtr table = System.Runtime.InteropServices.Marshal.
                 AllocHGlobal(128);
-            gr = (delegate*<void>*)_encode_pointer(table.ToPointer());
-            gs = gr;
-            gq = 32u;
+            __onexitbegin = (delegate*<void>*)_encode_pointer(table.ToPointer());
+            __onexitend = __onexitbegin;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -1316,13 +1316,13 @@ internal partial class Module1
 
     internal static unsafe sbyte* LogicErrorWhat(std.logic_error* error)
     {
-        sbyte* message = GetStringData((std.ae*)((nint)error + 12));
+        sbyte* message = GetStringData((std.basic_string*)((nint)error + 12));
         return message;
     }
 
     internal static unsafe sbyte* RuntimeErrorWhat(std.runtime_error* error)
     {
-        sbyte* message = GetStringData((std.ae*)((nint)error + 12));
+        sbyte* message = GetStringData((std.basic_string*)((nint)error + 12));
         return message;
     }
 
@@ -1364,10 +1364,10 @@ internal partial class Module1
                 AcquireNativeLock(lockId);
                 locked = true;
             }
-            while (iq != null)
+            while (_Fac_head != null)
             {
-                current = iq;
-                iq = (std._Fac_node*)*(int*)iq;
+                current = _Fac_head;
+                _Fac_head = (std._Fac_node*)*(int*)_Fac_head;
                 DeleteFacNode(current, 1u);
             }
         }
@@ -1382,7 +1382,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteFacNode(std._Fac_node* node, uint flags)
     {
-        tn(node);
+        DestructFacNode(node);
         if ((flags & 1u) != 0u)
         {
             delete((void*)node);
@@ -1392,7 +1392,7 @@ internal partial class Module1
 
     internal static unsafe void RegisterFacet(std.locale.facet* facet)
     {
-        if (iq == null)
+        if (_Fac_head == null)
         {
             _AtModuleExit_m(&_Fac_tidy_m);
         }
@@ -1403,7 +1403,7 @@ internal partial class Module1
         {
             if (node != null)
             {
-                *(int*)node = (int)iq;
+                *(int*)node = (int)_Fac_head;
                 *(int*)((nint)node + 4) = (int)facet;
                 result = node;
             }
@@ -1420,11 +1420,11 @@ internal partial class Module1
                 delete((void*)node);
             }
         }
-        iq = result;
+        _Fac_head = result;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.az* AssignOpaque(std.az* target, std.az* source)
+    internal static unsafe std.opaque_value* AssignOpaque(std.opaque_value* target, std.opaque_value* source)
     {
         return target;
     }
@@ -1476,7 +1476,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe cz* AllocateProgressRoot(cz* root)
+    internal static unsafe ProgressRoot* AllocateProgressRoot(ProgressRoot* root)
     {
         System.IntPtr handle =
             (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -1487,7 +1487,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe void FreeProgressRoot(cz* root)
+    internal static unsafe void FreeProgressRoot(ProgressRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -1499,7 +1499,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe cz* SetProgressRoot(cz* root, DemuxToyProgress progress)
+    internal static unsafe ProgressRoot* SetProgressRoot(ProgressRoot* root, DemuxToyProgress progress)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -1508,7 +1508,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe DemuxToyProgress GetProgressRoot(cz* root)
+    internal static unsafe DemuxToyProgress GetProgressRoot(ProgressRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -1600,38 +1600,38 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe std.dv* VectorBegin(std.du* vector, std.dv* iterator)
+    internal static unsafe std._Vector_iterator* VectorBegin(std.vector* vector, std._Vector_iterator* iterator)
     {
         ConstructVectorIterator(iterator, (histogram_t*)*(int*)((nint)vector + 12), (std._Container_base_aux*)vector);
-        std.dv* result = iterator;
+        std._Vector_iterator* result = iterator;
         return result;
     }
 
-    internal static unsafe std.dv* VectorEnd(std.du* vector, std.dv* iterator)
+    internal static unsafe std._Vector_iterator* VectorEnd(std.vector* vector, std._Vector_iterator* iterator)
     {
         ConstructVectorIterator(iterator, (histogram_t*)*(int*)((nint)vector + 16), (std._Container_base_aux*)vector);
-        std.dv* result = iterator;
+        std._Vector_iterator* result = iterator;
         return result;
     }
 
-    internal static unsafe histogram_t* DereferenceIterator(std.dv* iterator)
+    internal static unsafe histogram_t* DereferenceIterator(std._Vector_iterator* iterator)
     {
         histogram_t* element = GetIteratorTarget(iterator);
         return element;
     }
 
-    internal static unsafe std.dv* IncrementIterator(std.dv* iterator)
+    internal static unsafe std._Vector_iterator* IncrementIterator(std._Vector_iterator* iterator)
     {
-        IncrementConstIterator((std.ds*)iterator);
-        std.dv* result = iterator;
+        IncrementConstIterator((std._Vector_const_iterator*)iterator);
+        std._Vector_iterator* result = iterator;
         return result;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
                  System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(
-        std.ds* iterator,
-        std.ds* _Right)
+        std._Vector_const_iterator* iterator,
+        std._Vector_const_iterator* _Right)
     {
         int differs;
         if (!ConstIteratorEquals(iterator, _Right))
@@ -1646,12 +1646,12 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void DestroyVectorBase(std.dz* vector)
+    internal static unsafe void DestroyVectorBase(std._Vector_val* vector)
     {
-        vk((std.ea*)vector);
+        DestructContainerBaseAuxAlloc((std._Container_base_aux_alloc*)vector);
     }
 
-    internal static unsafe uint VectorCapacity(std.du* vector)
+    internal static unsafe uint VectorCapacity(std.vector* vector)
     {
         int capacity;
         if (*(int*)((nint)vector + 12) == 0)
@@ -1666,7 +1666,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint VectorSize(std.du* vector)
+    internal static unsafe uint VectorSize(std.vector* vector)
     {
         uint result = (uint)((*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12)) / 192);
         return result;
@@ -1675,7 +1675,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(
                  System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool AllocateVector(
-        std.du* vector,
+        std.vector* vector,
         uint _Capacity)
     {
         *(int*)((nint)vector + 12) = 0;
@@ -1690,11 +1690,11 @@ internal partial class Module1
         {
             if (VectorMaxSize(vector) < _Capacity)
             {
-                vu();
+                ThrowVectorTooLong();
             }
             else
             {
-                *(int*)((nint)vector + 12) = (int)AllocateElements((std.dw*)((nint)vector + 8), _Capacity);
+                *(int*)((nint)vector + 12) = (int)AllocateElements((std.allocator<histogram_t>*)((nint)vector + 8), _Capacity);
                 *(int*)((nint)vector + 16) = *(int*)((nint)vector + 12);
                 *(int*)((nint)vector + 20) = *(int*)((nint)vector + 12) +
                     (int)_Capacity * 192;
@@ -1704,12 +1704,12 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void TidyVector(std.du* vector)
+    internal static unsafe void TidyVector(std.vector* vector)
     {
         if (*(int*)((nint)vector + 12) != 0)
         {
             DestroyRange(vector, (histogram_t*)*(int*)((nint)vector + 12), (histogram_t*)*(int*)((nint)vector + 16));
-            DeallocateElements((std.dw*)((nint)vector + 8), (histogram_t*)*(int*)((nint)vector + 12), (uint)((*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12)) / 192));
+            DeallocateElements((std.allocator<histogram_t>*)((nint)vector + 8), (histogram_t*)*(int*)((nint)vector + 12), (uint)((*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12)) / 192));
         }
         *(int*)((nint)vector + 12) = 0;
         *(int*)((nint)vector + 16) = 0;
@@ -1717,65 +1717,65 @@ internal partial class Module1
     }
 
     internal static unsafe histogram_t* FillElements(
-        std.du* vector,
+        std.vector* vector,
         histogram_t* _Ptr,
         uint _Count,
         histogram_t* _Val)
     {
-        wk(_Ptr, _Count, _Val, (std.dw*)((nint)vector + 8));
+        UninitializedFill(_Ptr, _Count, _Val, (std.allocator<histogram_t>*)((nint)vector + 8));
         histogram_t* end = (histogram_t*)((nint)_Ptr + (int)(_Count * 192u));
         return end;
     }
 
-    internal static unsafe std.dw* ConstructAllocator(std.dw* allocator)
+    internal static unsafe std.allocator<histogram_t>* ConstructAllocator(std.allocator<histogram_t>* allocator)
     {
         return allocator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.dw* ConstructAllocator(
-        std.dw* allocator,
-        std.dw* source)
+    internal static unsafe std.allocator<histogram_t>* ConstructAllocator(
+        std.allocator<histogram_t>* allocator,
+        std.allocator<histogram_t>* source)
     {
         return allocator;
     }
 
-    internal static unsafe std.dv* ConstructVectorIterator(
-        std.dv* iterator,
+    internal static unsafe std._Vector_iterator* ConstructVectorIterator(
+        std._Vector_iterator* iterator,
         histogram_t* _Ptr,
         std._Container_base_aux* _Pvector)
     {
-        ConstructConstIterator((std.ds*)iterator, _Ptr, _Pvector);
+        ConstructConstIterator((std._Vector_const_iterator*)iterator, _Ptr, _Pvector);
         return iterator;
     }
 
-    internal static unsafe histogram_t* GetIteratorTarget(std.dv* iterator)
+    internal static unsafe histogram_t* GetIteratorTarget(std._Vector_iterator* iterator)
     {
-        histogram_t* element = ConstIteratorDereference((std.ds*)iterator);
+        histogram_t* element = ConstIteratorDereference((std._Vector_const_iterator*)iterator);
         return element;
     }
 
-    internal static unsafe std.ds* IncrementConstIterator(std.ds* iterator)
+    internal static unsafe std._Vector_const_iterator* IncrementConstIterator(std._Vector_const_iterator* iterator)
     {
         if (!HasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)ug(
+        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer(
                 (std._Iterator_base_aux*)iterator) + 16)))
         {
             _invalid_parameter_noinfo();
         }
         *(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + 192;
-        std.ds* result = iterator;
+        std._Vector_const_iterator* result = iterator;
         return result;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
                  System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ConstIteratorEquals(
-        std.ds* iterator,
-        std.ds* _Right)
+        std._Vector_const_iterator* iterator,
+        std._Vector_const_iterator* _Right)
     {
         if (!HasContainer((std._Iterator_base_aux*)iterator) || !HasSameContainer((std._Iterator_base_aux*)iterator, (std._Iterator_base_aux*)_Right))
         {
@@ -1794,49 +1794,49 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint VectorMaxSize(std.du* vector)
+    internal static unsafe uint VectorMaxSize(std.vector* vector)
     {
         uint
-            result = AllocatorMaxSize((std.dw*)((nint)vector + 8));
+            result = AllocatorMaxSize((std.allocator<histogram_t>*)((nint)vector + 8));
         return result;
     }
 
     internal static unsafe void DestroyRange(
-        std.du* vector,
+        std.vector* vector,
         histogram_t* _First,
         histogram_t* _Last)
     {
-        wl(_First, _Last, (std.dw*)((nint)vector + 8));
+        DestroyElementRange(_First, _Last, (std.allocator<histogram_t>*)((nint)vector + 8));
     }
 
     internal static unsafe void DeallocateElements(
-        std.dw* allocator,
+        std.allocator<histogram_t>* allocator,
         histogram_t* _Ptr,
         uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe histogram_t* AllocateElements(std.dw* allocator, uint _Count)
+    internal static unsafe histogram_t* AllocateElements(std.allocator<histogram_t>* allocator, uint _Count)
     {
-        histogram_t* elements = wq(_Count, 0);
+        histogram_t* elements = AllocateHistograms(_Count, 0);
         return elements;
     }
 
     internal static unsafe void DeallocateAuxContainer(
-        std.eb* allocator,
+        std.allocator<std._Aux_cont>* allocator,
         std._Aux_cont* _Ptr,
         uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.ds* ConstructConstIterator(
-        std.ds* iterator,
+    internal static unsafe std._Vector_const_iterator* ConstructConstIterator(
+        std._Vector_const_iterator* iterator,
         histogram_t* _Ptr,
         std._Container_base_aux* _Pvector)
     {
-        ConstructRandomIteratorBase((std.ec*)iterator);
+        ConstructRandomIteratorBase((std._Ranit*)iterator);
         if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > 
             (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)(*(int*)(
             (nint)_Pvector + 16))))
@@ -1848,13 +1848,13 @@ internal partial class Module1
         return iterator;
     }
 
-    internal static unsafe histogram_t* ConstIteratorDereference(std.ds* iterator)
+    internal static unsafe histogram_t* ConstIteratorDereference(std._Vector_const_iterator* iterator)
     {
         if (!HasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)ug((
+        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((
             std._Iterator_base_aux*)iterator) + 16)))
         {
             _invalid_parameter_noinfo();
@@ -1864,8 +1864,8 @@ internal partial class Module1
     }
 
     internal static unsafe int ConstIteratorDifference(
-        std.ds* iterator,
-        std.ds* _Right)
+        std._Vector_const_iterator* iterator,
+        std._Vector_const_iterator* _Right)
     {
         if (!HasContainer((std._Iterator_base_aux*)iterator) || !HasSameContainer((std._Iterator_base_aux*)iterator, (std._Iterator_base_aux*)_Right))
         {
@@ -1875,19 +1875,19 @@ internal partial class Module1
         return difference;
     }
 
-    internal static unsafe std.ec* ConstructRandomIteratorBase(std.ec* iterator)
+    internal static unsafe std._Ranit* ConstructRandomIteratorBase(std._Ranit* iterator)
     {
-        ConstructIteratorCore((std.ed*)iterator);
+        ConstructIteratorCore((std._Iterator_base*)iterator);
         return iterator;
     }
 
-    internal static unsafe std.ed* ConstructIteratorCore(std.ed* iterator)
+    internal static unsafe std._Iterator_base* ConstructIteratorCore(std._Iterator_base* iterator)
     {
         ConstructIteratorBase((std._Iterator_base_aux*)iterator);
         return iterator;
     }
 
-    internal static unsafe uint AllocatorMaxSize(std.dw* allocator)
+    internal static unsafe uint AllocatorMaxSize(std.allocator<histogram_t>* allocator)
     {
         uint count = 22369621u;
         uint maximum;
@@ -1903,49 +1903,49 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std._Aux_cont* AllocateAuxContainer(std.eb* allocator, uint _Count)
+    internal static unsafe std._Aux_cont* AllocateAuxContainer(std.allocator<std._Aux_cont>* allocator, uint _Count)
     {
-        std._Aux_cont* auxiliary = wr(_Count, 0);
+        std._Aux_cont* auxiliary = AllocateAuxContainers(_Count, 0);
         return auxiliary;
     }
 
-    internal static unsafe std.dv* AdvanceIterator(std.dv* iterator, int _Off)
+    internal static unsafe std._Vector_iterator* AdvanceIterator(std._Vector_iterator* iterator, int _Off)
     {
-        AdvanceConstIterator((std.ds*)iterator, _Off);
-        std.dv* result = iterator;
+        AdvanceConstIterator((std._Vector_const_iterator*)iterator, _Off);
+        std._Vector_iterator* result = iterator;
         return result;
     }
 
-    internal static unsafe std.ds* AdvanceConstIterator(std.ds* iterator, int _Off)
+    internal static unsafe std._Vector_const_iterator* AdvanceConstIterator(std._Vector_const_iterator* iterator, int _Off)
     {
         if (!HasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
         if ((uint)(*(int*)((nint)iterator + 4) + _Off * 192) > (uint)(*(int*)(
-            (nint)ug((std._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 192) < (uint)(*(int*)((nint)ug((std._Iterator_base_aux*)iterator) + 12)))
+            (nint)GetIteratorContainer((std._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 192) < (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)iterator) + 12)))
         {
             _invalid_parameter_noinfo();
         }
         *(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 192;
-        std.ds* result = iterator;
+        std._Vector_const_iterator* result = iterator;
         return result;
     }
 
     internal static unsafe histogram_t* CopyElementsTo(
-        std.du* vector,
+        std.vector* vector,
         histogram_t* _First,
         histogram_t* _Last,
         histogram_t* _Ptr)
     {
         histogram_t*
-            end = wx(_First, _Last, _Ptr, (std.dw*)((nint)vector + 8));
+            end = UninitializedCopy(_First, _Last, _Ptr, (std.allocator<histogram_t>*)((nint)vector + 8));
         return end;
     }
 
-    internal static unsafe std.eb* ConstructAuxAllocator(
-        std.eb* allocator,
-        std.dw* source)
+    internal static unsafe std.allocator<std._Aux_cont>* ConstructAuxAllocator(
+        std.allocator<std._Aux_cont>* allocator,
+        std.allocator<histogram_t>* source)
     {
         return allocator;
     }
@@ -1978,7 +1978,7 @@ internal partial class Module1
     internal static unsafe void DestroyElements(
         histogram_t* _First,
         histogram_t* _Last,
-        std.dw* _Al,
+        std.allocator<histogram_t>* _Al,
         std._Nonscalar_ptr_iterator_tag tag)
     {
         for (; (nint)_First != (nint)_Last; _First = (histogram_t*)((nint)_First + 192))
@@ -2007,8 +2007,8 @@ internal partial class Module1
     internal static unsafe histogram_t* AssignHistogram(histogram_t* target, histogram_t* source)
     {
         *(int*)target = *(int*)source;
-        AssignString((std.ae*)((nint)target + 4), (std.ae*)((nint)source + 4));
-        AssignString((std.ae*)((nint)target + 32), (std.ae*)((nint)source + 32));
+        AssignString((std.basic_string*)((nint)target + 4), (std.basic_string*)((nint)source + 4));
+        AssignString((std.basic_string*)((nint)target + 32), (std.basic_string*)((nint)source + 32));
         *(double*)((nint)target + 64) = *(double*)((nint)source + 64);
         *(double*)((nint)target + 72) = *(double*)((nint)source + 72);
         *(int*)((nint)target + 80) = *(int*)((nint)source + 80);
@@ -2024,14 +2024,14 @@ internal partial class Module1
     }
 
     internal static unsafe void ConstructElement(
-        std.dw* allocator,
+        std.allocator<histogram_t>* allocator,
         histogram_t* _Ptr,
         histogram_t* _Val)
     {
-        xh(_Ptr, _Val);
+        ConstructHistogramCopy(_Ptr, _Val);
     }
 
-    internal static unsafe void DestroyElement(std.dw* allocator, histogram_t* _Ptr)
+    internal static unsafe void DestroyElement(std.allocator<histogram_t>* allocator, histogram_t* _Ptr)
     {
         DestroyHistogram(_Ptr);
     }
@@ -2066,12 +2066,12 @@ internal partial class Module1
         histogram_t* _First,
         histogram_t* _Last,
         histogram_t* _Dest,
-        std.dw* _Al,
+        std.allocator<histogram_t>* _Al,
         std._Undefined_move_tag moveTag,
         std._Range_checked_iterator_tag checkedTag)
     {
         histogram_t*
-            end = xk(_First, _Last, _Dest, _Al);
+            end = UninitializedMove(_First, _Last, _Dest, _Al);
         return end;
     }
 
@@ -2082,7 +2082,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteHistogram(histogram_t* histogram, uint flags)
     {
-        ur(histogram);
+        DestructHistogram(histogram);
         if ((flags & 1u) != 0u)
         {
             delete((void*)histogram);
@@ -2112,7 +2112,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe er* AllocateHistogramRoot(er* root)
+    internal static unsafe HistogramRoot* AllocateHistogramRoot(HistogramRoot* root)
     {
         System.IntPtr handle =
             (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -2123,7 +2123,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe void FreeHistogramRoot(er* root)
+    internal static unsafe void FreeHistogramRoot(HistogramRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2135,7 +2135,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe er* SetHistogramRoot(er* root, DemuxToyHistogram histogram)
+    internal static unsafe HistogramRoot* SetHistogramRoot(HistogramRoot* root, DemuxToyHistogram histogram)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2144,7 +2144,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe DemuxToyHistogram GetHistogramRoot(er* root)
+    internal static unsafe DemuxToyHistogram GetHistogramRoot(HistogramRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2155,7 +2155,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe es* AllocateListViewRoot(es* root)
+    internal static unsafe ListViewRoot* AllocateListViewRoot(ListViewRoot* root)
     {
         System.IntPtr handle =
             (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -2166,7 +2166,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe void FreeListViewRoot(es* root)
+    internal static unsafe void FreeListViewRoot(ListViewRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2178,7 +2178,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe es* SetListViewRoot(es* root, DemuxToyListView listView)
+    internal static unsafe ListViewRoot* SetListViewRoot(ListViewRoot* root, DemuxToyListView listView)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2187,7 +2187,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe DemuxToyListView GetListViewRoot(es* root)
+    internal static unsafe DemuxToyListView GetListViewRoot(ListViewRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2202,7 +2202,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe eu* AllocateTreeViewRoot(eu* root)
+    internal static unsafe TreeViewRoot* AllocateTreeViewRoot(TreeViewRoot* root)
     {
         System.IntPtr handle =
             (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
@@ -2213,7 +2213,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe void FreeTreeViewRoot(eu* root)
+    internal static unsafe void FreeTreeViewRoot(TreeViewRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2225,7 +2225,7 @@ internal partial class Module1
     [
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe eu* SetTreeViewRoot(eu* root, DemuxToyTreeView treeView)
+    internal static unsafe TreeViewRoot* SetTreeViewRoot(TreeViewRoot* root, DemuxToyTreeView treeView)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2234,7 +2234,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe DemuxToyTreeView GetTreeViewRoot(eu* root)
+    internal static unsafe DemuxToyTreeView GetTreeViewRoot(TreeViewRoot* root)
     {
         nint pointer = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle handle =
@@ -2252,18 +2252,18 @@ internal partial class Module1
         if (chart != null && chartTitle != null)
         {
             memset((void*)chart, 0, 596u);
-            *(int*)chart = (int)mg;
-            *(int*)((nint)chart + 4) = (int)mp;
-            *(int*)((nint)chart + 8) = (int)mo;
-            *(int*)((nint)chart + 12) = (int)mn;
-            *(int*)((nint)chart + 16) = (int)mm;
-            *(int*)((nint)chart + 20) = (int)ml;
-            *(int*)((nint)chart + 24) = (int)mk;
-            *(int*)((nint)chart + 28) = (int)mj;
-            *(int*)((nint)chart + 32) = (int)mi;
-            *(int*)((nint)chart + 36) = (int)mh;
-            *(int*)((nint)chart + 40) = (int)mq;
-            *(int*)((nint)chart + 44) = (int)mf;
+            *(int*)chart = (int)chartSetBinFrequencySlot;
+            *(int*)((nint)chart + 4) = (int)chartSetTitleSlot;
+            *(int*)((nint)chart + 8) = (int)chartSetLegendSlot;
+            *(int*)((nint)chart + 12) = (int)chartSetAxisMinimumSlot;
+            *(int*)((nint)chart + 16) = (int)chartSetAxisMaximumSlot;
+            *(int*)((nint)chart + 20) = (int)chartSetBinsSlot;
+            *(int*)((nint)chart + 24) = (int)chartSetBinWidthSlot;
+            *(int*)((nint)chart + 28) = (int)chartSetRangeMinimumSlot;
+            *(int*)((nint)chart + 32) = (int)chartSetRangeMaximumSlot;
+            *(int*)((nint)chart + 36) = (int)chartSetYMaximumSlot;
+            *(int*)((nint)chart + 40) = (int)chartReleaseSlot;
+            *(int*)((nint)chart + 44) = (int)chartFinishSlot;
             *(nint*)((nint)chart + 588) = (nint)graphView;
             strncpy((sbyte*)((nint)chart + 68), chartTitle, 512u);
             *(int*)((nint)chart + 580) = (int)uniqueKey;
@@ -2281,7 +2281,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null && title != null)
         {
-            xr((GraphViewInterface*)*(nint*)((nint)chart + 588), title);
+            GraphViewSetTitle((GraphViewInterface*)*(nint*)((nint)chart + 588), title);
         }
     }
 
@@ -2290,7 +2290,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null && legend != null)
         {
-            xs((GraphViewInterface*)*(nint*)((nint)chart + 588), legend);
+            GraphViewSetLegend((GraphViewInterface*)*(nint*)((nint)chart + 588), legend);
         }
     }
 
@@ -2299,7 +2299,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xt((GraphViewInterface*)*(nint*)((nint)chart + 588), min);
+            GraphViewSetAxisMinimum((GraphViewInterface*)*(nint*)((nint)chart + 588), min);
         }
     }
 
@@ -2308,7 +2308,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xu((GraphViewInterface*)*(nint*)((nint)chart + 588), max);
+            GraphViewSetAxisMaximum((GraphViewInterface*)*(nint*)((nint)chart + 588), max);
         }
     }
 
@@ -2317,7 +2317,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xv((GraphViewInterface*)*(nint*)((nint)chart + 588), bins);
+            GraphViewSetBins((GraphViewInterface*)*(nint*)((nint)chart + 588), bins);
             *(int*)((nint)chart + 584) = bins;
         }
     }
@@ -2330,7 +2330,7 @@ internal partial class Module1
         if (chart != null)
         {
             *(int*)((nint)chart + 64) = (int)width;
-            xw((GraphViewInterface*)*(nint*)((nint)chart + 588), width);
+            GraphViewSetBinWidth((GraphViewInterface*)*(nint*)((nint)chart + 588), width);
         }
     }
 
@@ -2340,7 +2340,7 @@ internal partial class Module1
         if (chart != null)
         {
             *(double*)((nint)chart + 48) = min;
-            xx((GraphViewInterface*)*(nint*)((nint)chart + 588), min);
+            GraphViewSetRangeMinimum((GraphViewInterface*)*(nint*)((nint)chart + 588), min);
         }
     }
 
@@ -2350,7 +2350,7 @@ internal partial class Module1
         if (chart != null)
         {
             *(double*)((nint)chart + 56) = max;
-            xy((GraphViewInterface*)*(nint*)((nint)chart + 588), max);
+            GraphViewSetRangeMaximum((GraphViewInterface*)*(nint*)((nint)chart + 588), max);
         }
     }
 
@@ -2361,7 +2361,7 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            xz((GraphViewInterface*)*(nint*)((nint)chart + 588), yMax);
+            GraphViewSetYMaximum((GraphViewInterface*)*(nint*)((nint)chart + 588), yMax);
         }
     }
 
@@ -2373,10 +2373,10 @@ internal partial class Module1
         SIHistogramChartImpl* chart = (SIHistogramChartImpl*)pThis;
         if (chart != null)
         {
-            ya((GraphViewInterface*)*(nint*)((nint)chart + 588), bin, frequency);
+            GraphViewSetBinFrequency((GraphViewInterface*)*(nint*)((nint)chart + 588), bin, frequency);
             if (*(int*)((nint)chart + 584) == bin + 1)
             {
-                xq((GraphViewInterface*)*(nint*)((nint)chart + 588), (uint)(*(int*)((nint)chart + 580)));
+                GraphViewChartComplete((GraphViewInterface*)*(nint*)((nint)chart + 588), (uint)(*(int*)((nint)chart + 580)));
             }
         }
     }
@@ -2394,12 +2394,12 @@ internal partial class Module1
         if (list != null && filename != null)
         {
             memset((void*)list, 0, 1068u);
-            *(int*)list = (int)ne;
-            *(int*)((nint)list + 4) = (int)nd;
-            *(int*)((nint)list + 8) = (int)nb;
-            *(int*)((nint)list + 12) = (int)nc;
-            *(int*)((nint)list + 16) = (int)mw;
-            *(int*)((nint)list + 20) = (int)na;
+            *(int*)list = (int)listAddColumnSlot;
+            *(int*)((nint)list + 4) = (int)listResetSlot;
+            *(int*)((nint)list + 8) = (int)listAddItemSlot;
+            *(int*)((nint)list + 12) = (int)listCreateItemSlot;
+            *(int*)((nint)list + 16) = (int)listInsertItemSlot;
+            *(int*)((nint)list + 20) = (int)listReleaseSlot;
             strncpy((sbyte*)((nint)list + 36), filename, 512u);
             *(int*)((nint)list + 28) = (int)((nint)list + 548);
             *(int*)((nint)list + 32) = 512;
@@ -2416,7 +2416,7 @@ internal partial class Module1
         SIListViewImpl* list = (SIListViewImpl*)pThis;
         if (list != null)
         {
-            yi((ListViewInterface*)*(nint*)((nint)list + 1060), columnName);
+            ListViewAddColumn((ListViewInterface*)*(nint*)((nint)list + 1060), columnName);
         }
         int result = -1;
         return result;
@@ -2427,7 +2427,7 @@ internal partial class Module1
         SIListViewImpl* list = (SIListViewImpl*)pThis;
         if (list != null)
         {
-            yj((ListViewInterface*)*(nint*)((nint)list + 1060));
+            ListViewReset((ListViewInterface*)*(nint*)((nint)list + 1060));
         }
     }
 
@@ -2458,7 +2458,7 @@ internal partial class Module1
         int result = 0;
         if (list != null && itemImpl != null)
         {
-            yk((ListViewInterface*)*(nint*)((nint)list + 1060), (sbyte*)((nint)itemImpl + 32), *(int*)((nint)itemImpl + 544), *(int*)((nint)itemImpl + 548), *(int*)((nint)itemImpl + 552));
+            ListViewAddItem((ListViewInterface*)*(nint*)((nint)list + 1060), (sbyte*)((nint)itemImpl + 32), *(int*)((nint)itemImpl + 544), *(int*)((nint)itemImpl + 548), *(int*)((nint)itemImpl + 552));
         }
         return result;
     }
@@ -2474,12 +2474,12 @@ internal partial class Module1
         if (item != null)
         {
             memset((void*)item, 0, 556u);
-            *(int*)item = (int)mz;
-            *(int*)((nint)item + 4) = (int)my;
-            *(int*)((nint)item + 20) = (int)mv;
-            *(int*)((nint)item + 12) = (int)mt;
-            *(int*)((nint)item + 8) = (int)mu;
-            *(int*)((nint)item + 16) = (int)mx;
+            *(int*)item = (int)itemSetKeySlot;
+            *(int*)((nint)item + 4) = (int)itemReleaseSlot;
+            *(int*)((nint)item + 20) = (int)itemSetIconSlot;
+            *(int*)((nint)item + 12) = (int)itemAddIntSlot;
+            *(int*)((nint)item + 8) = (int)itemAddTextSlot;
+            *(int*)((nint)item + 16) = (int)itemSetPrioritySlot;
             *(int*)((nint)item + 24) = (int)((nint)item + 32);
             *(int*)((nint)item + 28) = 512;
         }
@@ -2542,8 +2542,8 @@ internal partial class Module1
         if (view != null)
         {
             memset((void*)view, 0, 16u);
-            *(int*)view = (int)ng;
-            *(int*)((nint)view + 4) = (int)nf;
+            *(int*)view = (int)histogramViewCreateChartSlot;
+            *(int*)((nint)view + 4) = (int)histogramViewReleaseSlot;
             *(nint*)((nint)view + 8) = (nint)histogramInterface;
         }
         SIHistogramView* result = (SIHistogramView*)view;
@@ -2583,18 +2583,18 @@ internal partial class Module1
         if (doc != null)
         {
             memset((void*)doc, 0, 1072u);
-            *(int*)doc = (int)nr;
-            *(int*)((nint)doc + 4) = (int)nq;
-            *(int*)((nint)doc + 8) = (int)np;
-            *(int*)((nint)doc + 12) = (int)no;
-            *(int*)((nint)doc + 16) = (int)ni;
-            *(int*)((nint)doc + 20) = (int)nn;
-            *(int*)((nint)doc + 24) = (int)nm;
-            *(int*)((nint)doc + 28) = (int)nl;
-            *(int*)((nint)doc + 32) = (int)nk;
-            *(int*)((nint)doc + 36) = (int)nj;
+            *(int*)doc = (int)docAddTagSlot;
+            *(int*)((nint)doc + 4) = (int)docAddCommentSlot;
+            *(int*)((nint)doc + 8) = (int)docAddStringValueSlot;
+            *(int*)((nint)doc + 12) = (int)docAddIntValueSlot;
+            *(int*)((nint)doc + 16) = (int)docAddHexValueSlot;
+            *(int*)((nint)doc + 20) = (int)docAddTextSlot;
+            *(int*)((nint)doc + 24) = (int)docAddHexDataSlot;
+            *(int*)((nint)doc + 28) = (int)docAddAsciiDataSlot;
+            *(int*)((nint)doc + 32) = (int)docCloseTagSlot;
+            *(int*)((nint)doc + 36) = (int)docReleaseSlot;
             *(nint*)((nint)doc + 1064) = (nint)treeViewIf;
-            ys(treeViewIf, filename);
+            TreeViewSetName(treeViewIf, filename);
         }
         TreeDoc* result = (TreeDoc*)doc;
         return result;
@@ -2611,7 +2611,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            yt((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, iconId, key);
+            TreeViewAddTag((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, iconId, key);
             status = 0;
         }
         byte result;
@@ -2660,7 +2660,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            yv((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, value);
+            TreeViewAddValue((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, value);
             status = 0;
         }
         byte result;
@@ -2685,7 +2685,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            yw((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, value);
+            TreeViewAddIntValue((TreeViewInterface*)*(nint*)((nint)doc + 1064), name, value);
             status = 0;
         }
         byte result;
@@ -2721,7 +2721,7 @@ internal partial class Module1
             memset((void*)((nint)doc + 40), 0, 1024u);
             strncpy((sbyte*)((nint)doc + 40), (sbyte*)ansiText.ToPointer(), (uint)System.Math.Min(text.Length, 1023));
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ansiText);
-            yy((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
+            TreeViewAddText((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
             status = 0;
         }
         byte result;
@@ -2748,7 +2748,7 @@ internal partial class Module1
         if (doc != null)
         {
             FormatHex(doc, data, start, len);
-            yz((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
+            TreeViewAddData((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
             status = 0;
         }
         byte result;
@@ -2775,7 +2775,7 @@ internal partial class Module1
         if (doc != null)
         {
             FormatAscii(doc, data, start, len);
-            yz((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
+            TreeViewAddData((TreeViewInterface*)*(nint*)((nint)doc + 1064), tagName, (sbyte*)((nint)doc + 40));
             status = 0;
         }
         byte result;
@@ -2797,7 +2797,7 @@ internal partial class Module1
         status = -1;
         if (doc != null)
         {
-            zb((TreeViewInterface*)*(nint*)((nint)doc + 1064));
+            TreeViewCloseTag((TreeViewInterface*)*(nint*)((nint)doc + 1064));
             status = 0;
         }
         byte result;
@@ -2923,8 +2923,8 @@ internal partial class Module1
         if (view != null)
         {
             memset((void*)view, 0, 20u);
-            *(int*)view = (int)nt;
-            *(int*)((nint)view + 4) = (int)ns;
+            *(int*)view = (int)treeViewCreateDocSlot;
+            *(int*)((nint)view + 4) = (int)treeViewReleaseSlot;
             *(nint*)((nint)view + 12) = (nint)treeInterface;
         }
         SITreeView* result = (SITreeView*)view;

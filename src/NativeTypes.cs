@@ -6,7 +6,7 @@
 namespace std
 {
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
-    internal struct ae { }    // std::basic_string<char>
+    internal struct basic_string { }    // std::basic_string<char>
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 12)]
     internal struct exception { }
@@ -18,7 +18,7 @@ namespace std
     internal struct runtime_error { }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 40)]
-    internal struct dc { }    // a std error copied for throwing
+    internal struct error_copy { }    // a std error copied for throwing
 
     internal struct locale
     {
@@ -29,7 +29,7 @@ namespace std
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
     internal struct _Fac_node { }    // next node, facet
 
-    internal struct az { }    // an opaque value with a trivial assignment
+    internal struct opaque_value { }    // a value with a trivial assignment
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
     internal struct _Container_base_aux { }
@@ -42,23 +42,22 @@ namespace std
 
     // std::vector<histogram_t>: aux container at 0, allocator at 8, first/last/end at 12/16/20
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
-    internal struct du { }
+    internal struct vector { }
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
-    internal struct dz { }    // its _Vector_val base
+    internal struct _Vector_val { }
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal struct ea { }    // its _Container_base_aux_alloc base
-    internal struct dw { }    // allocator<histogram_t>
-    internal struct eb { }    // allocator<_Aux_cont>
+    internal struct _Container_base_aux_alloc { }
+    internal struct allocator<T> { }
 
     // vector iterators: container at 0, element pointer at 4
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal struct dv { }
+    internal struct _Vector_iterator { }
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal struct ds { }
+    internal struct _Vector_const_iterator { }
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
-    internal struct ec { }
+    internal struct _Ranit { }
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
-    internal struct ed { }
+    internal struct _Iterator_base { }
 
     internal struct random_access_iterator_tag { }
     internal struct forward_iterator_tag { }
@@ -84,11 +83,11 @@ namespace b
 internal enum __enative_startup_state { __uninitialized, __initializing, __initialized }
 
 // gcroots: one GCHandle each
-internal struct g { internal int handle; }     // string
-internal struct cz { internal int handle; }    // DemuxToyProgress
-internal struct er { internal int handle; }    // DemuxToyHistogram
-internal struct es { internal int handle; }    // DemuxToyListView
-internal struct eu { internal int handle; }    // DemuxToyTreeView
+internal struct StringRoot { internal int handle; }
+internal struct ProgressRoot { internal int handle; }
+internal struct HistogramRoot { internal int handle; }
+internal struct ListViewRoot { internal int handle; }
+internal struct TreeViewRoot { internal int handle; }
 
 internal struct _EXCEPTION_POINTERS { internal System.IntPtr ExceptionRecord; internal System.IntPtr ContextRecord; }
 internal struct _s__ThrowInfo { internal uint attributes; internal int pmfnUnwind; internal int pForwardCompat; internal int pCatchableTypeArray; }
@@ -141,9 +140,9 @@ internal struct SIViewManager { }
 internal struct SIViewManagerImpl { }    // SITreeView* at 12
 
 // the glue's side of the views: each holds the gcroot of its control at offset 0
-internal struct GraphViewInterface { internal er root; }
-internal struct ListViewInterface { internal es root; }
-internal struct TreeViewInterface { internal eu root; }
+internal struct GraphViewInterface { internal HistogramRoot root; }
+internal struct ListViewInterface { internal ListViewRoot root; }
+internal struct TreeViewInterface { internal TreeViewRoot root; }
 
 // the parsing core (DemuxToy.dll) as the glue sees it
 internal struct DemuxToy { }

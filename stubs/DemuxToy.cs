@@ -95,7 +95,7 @@ internal unsafe class DemuxToyCore
 	private SIListView** lists;
 	private int listCount;
 	private SIHistogramView* histogramView;
-	private cz* progressRoot;
+	private ProgressRoot* progressRoot;
 	private SynchronizationContext gui;   // the thread of the controls: progress goes there
 	private bool columnsAdded;
 
@@ -108,7 +108,7 @@ internal unsafe class DemuxToyCore
 	private int itemCount, violationCount;
 	private uint nextKey;
 
-	public DemuxToyCore(SIViewManager* viewManager, SIListView** listViews, int count, SIHistogramView* histogram, cz* progress)
+	public DemuxToyCore(SIViewManager* viewManager, SIListView** listViews, int count, SIHistogramView* histogram, ProgressRoot* progress)
 	{
 		using (Ansi name = new Ansi("SI"))
 		{
