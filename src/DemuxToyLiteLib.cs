@@ -478,14 +478,14 @@ public class DemuxToySettings
 			{
 				fileIn = System.IO.File.OpenRead(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));			
 		        objFileName = settings.settingsPath; //path lost on out of scope. save it
-				settings = (DemuxToySettings)serializerIn.Deserialize((Stream)fileIn);
+				settings = (DemuxToySettings)serializerIn.Deserialize(fileIn);
 				settings.settingsPath = objFileName; //restore the path. the path is not in the file that was out of scope
 				fileIn.Close();//close it
 			}	
 			else
 			{
 			    anotherFile = System.IO.File.OpenWrite(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));	
-			    serializerIn.Serialize( (Stream)anotherFile, (object)settings);
+			    serializerIn.Serialize( anotherFile, settings);
 			    anotherFile.Close();
 			}
 		}
@@ -518,7 +518,7 @@ public class DemuxToySettings
 			serializerIn = new XmlSerializer(settings.GetType());
 
 			fileIn = System.IO.File.Create(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml.new"));			
-			serializerIn.Serialize( (Stream)fileIn, (object)settings);
+			serializerIn.Serialize( fileIn, settings);
 			fileIn.Close();
 
 			System.IO.File.Delete(System.String.Concat(this.settingsPath, System.IO.Path.DirectorySeparatorChar.ToString(), "settings.xml"));

@@ -84,7 +84,7 @@ internal partial class Module1
     internal static unsafe void DestructFacNode(std._Fac_node* node)
     {
         std.locale.facet* facet = DestroyFacet((std.locale.facet*)*(int*)((nint)node + 4));
-        if (facet != null) { delete((void*)facet); }
+        if (facet != null) { delete(facet); }
     }
 
     //========================================

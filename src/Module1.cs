@@ -823,21 +823,21 @@ internal partial class Module1
         {
             result = 1;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
                  System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsProcessAttaching()
     {
-        return (byte)(__native_dllmain_reason == 1u ? 1 : 0) != 0;
+        return __native_dllmain_reason == 1u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
                  System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsProcessDetaching()
     {
-        return (byte)(__native_dllmain_reason == 0u ? 1 : 0) != 0;
+        return __native_dllmain_reason == 0u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
@@ -853,7 +853,7 @@ internal partial class Module1
         {
             result = 1;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
@@ -869,7 +869,7 @@ internal partial class Module1
         {
             inDllMain = 1;
         }
-        if ((byte)inDllMain == 0)
+        if (inDllMain == 0)
         {
             return true;
         }
@@ -883,14 +883,14 @@ internal partial class Module1
         {
             inVcclrit = 1;
         }
-        if ((byte)inVcclrit != 0)
+        if (inVcclrit != 0)
         {
             return true;
         }
 
         int result;
-        if ((byte)(__native_dllmain_reason == 1u ? 1 : 0) == 0
-            && (byte)(__native_dllmain_reason == 0u ? 1 : 0) == 0)
+        if (__native_dllmain_reason != 1u
+            && __native_dllmain_reason != 0u)
         {
             result = 1;
         }
@@ -898,12 +898,12 @@ internal partial class Module1
         {
             result = 0;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     internal static unsafe int NoOpCallback(void* cookie)
     {
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -921,7 +921,7 @@ internal partial class Module1
         {
             result = 0;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(
@@ -1122,7 +1122,7 @@ internal partial class Module1
     internal static unsafe StringRoot* AllocateStringHandle(StringRoot* root)
     {
         System.IntPtr handle =
-            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
         return root;
     }
@@ -1188,7 +1188,7 @@ internal partial class Module1
         {
             result = 1;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -1385,9 +1385,9 @@ internal partial class Module1
         DestructFacNode(node);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)node);
+            delete(node);
         }
-        return (void*)node;
+        return node;
     }
 
     internal static unsafe void RegisterFacet(std.locale.facet* facet)
@@ -1417,7 +1417,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)node);
+                delete(node);
             }
         }
         _Fac_head = result;
@@ -1479,7 +1479,7 @@ internal partial class Module1
     internal static unsafe ProgressRoot* AllocateProgressRoot(ProgressRoot* root)
     {
         System.IntPtr handle =
-            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
         return root;
     }
@@ -1814,7 +1814,7 @@ internal partial class Module1
         histogram_t* _Ptr,
         uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe histogram_t* AllocateElements(std.allocator<histogram_t>* allocator, uint _Count)
@@ -1828,7 +1828,7 @@ internal partial class Module1
         std._Aux_cont* _Ptr,
         uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe std._Vector_const_iterator* ConstructConstIterator(
@@ -1891,7 +1891,7 @@ internal partial class Module1
     {
         uint count = 22369621u;
         uint maximum;
-        if ((uint)0 < count)
+        if (0u < count)
         {
             maximum = count;
         }
@@ -2085,9 +2085,9 @@ internal partial class Module1
         DestructHistogram(histogram);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)histogram);
+            delete(histogram);
         }
-        void* result = (void*)histogram;
+        void* result = histogram;
         return result;
     }
 
@@ -2115,7 +2115,7 @@ internal partial class Module1
     internal static unsafe HistogramRoot* AllocateHistogramRoot(HistogramRoot* root)
     {
         System.IntPtr handle =
-            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
         return root;
     }
@@ -2158,7 +2158,7 @@ internal partial class Module1
     internal static unsafe ListViewRoot* AllocateListViewRoot(ListViewRoot* root)
     {
         System.IntPtr handle =
-            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
         return root;
     }
@@ -2205,7 +2205,7 @@ internal partial class Module1
     internal static unsafe TreeViewRoot* AllocateTreeViewRoot(TreeViewRoot* root)
     {
         System.IntPtr handle =
-            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+            (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
         return root;
     }
@@ -2251,7 +2251,7 @@ internal partial class Module1
         chart = (SIHistogramChartImpl*)malloc(596u);
         if (chart != null && chartTitle != null)
         {
-            memset((void*)chart, 0, 596u);
+            memset(chart, 0, 596u);
             *(int*)chart = (int)chartSetBinFrequencySlot;
             *(int*)((nint)chart + 4) = (int)chartSetTitleSlot;
             *(int*)((nint)chart + 8) = (int)chartSetLegendSlot;
@@ -2393,7 +2393,7 @@ internal partial class Module1
         list = (SIListViewImpl*)malloc(1068u);
         if (list != null && filename != null)
         {
-            memset((void*)list, 0, 1068u);
+            memset(list, 0, 1068u);
             *(int*)list = (int)listAddColumnSlot;
             *(int*)((nint)list + 4) = (int)listResetSlot;
             *(int*)((nint)list + 8) = (int)listAddItemSlot;
@@ -2473,7 +2473,7 @@ internal partial class Module1
         item = (SIListViewItemImpl*)malloc(556u);
         if (item != null)
         {
-            memset((void*)item, 0, 556u);
+            memset(item, 0, 556u);
             *(int*)item = (int)itemSetKeySlot;
             *(int*)((nint)item + 4) = (int)itemReleaseSlot;
             *(int*)((nint)item + 20) = (int)itemSetIconSlot;
@@ -2541,7 +2541,7 @@ internal partial class Module1
         view = (SIHistogramViewImpl*)malloc(16u);
         if (view != null)
         {
-            memset((void*)view, 0, 16u);
+            memset(view, 0, 16u);
             *(int*)view = (int)histogramViewCreateChartSlot;
             *(int*)((nint)view + 4) = (int)histogramViewReleaseSlot;
             *(nint*)((nint)view + 8) = (nint)histogramInterface;
@@ -2582,7 +2582,7 @@ internal partial class Module1
         doc = (TransportStreamDocImpl*)malloc(1072u);
         if (doc != null)
         {
-            memset((void*)doc, 0, 1072u);
+            memset(doc, 0, 1072u);
             *(int*)doc = (int)docAddTagSlot;
             *(int*)((nint)doc + 4) = (int)docAddCommentSlot;
             *(int*)((nint)doc + 8) = (int)docAddStringValueSlot;
@@ -2817,7 +2817,7 @@ internal partial class Module1
         TransportStreamDocImpl* doc = (TransportStreamDocImpl*)pThis;
         if (doc != null)
         {
-            free((void*)doc);
+            free(doc);
         }
     }
 
@@ -2850,7 +2850,7 @@ internal partial class Module1
                     }
                 }
             }
-            *(sbyte*)((nint)theDoc + 40 + position) = (sbyte)0;
+            *(sbyte*)((nint)theDoc + 40 + position) = 0;
         }
     }
 
@@ -2878,7 +2878,7 @@ internal partial class Module1
                     position = position + 1;
                 }
             }
-            *(sbyte*)((nint)theDoc + 40 + position) = (sbyte)0;
+            *(sbyte*)((nint)theDoc + 40 + position) = 0;
         }
     }
 
@@ -2922,7 +2922,7 @@ internal partial class Module1
         view = (SITreeViewImpl*)malloc(20u);
         if (view != null)
         {
-            memset((void*)view, 0, 20u);
+            memset(view, 0, 20u);
             *(int*)view = (int)treeViewCreateDocSlot;
             *(int*)((nint)view + 4) = (int)treeViewReleaseSlot;
             *(nint*)((nint)view + 12) = (nint)treeInterface;

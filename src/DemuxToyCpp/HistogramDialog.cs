@@ -123,7 +123,7 @@ namespace DemuxToyCpp
 			axisText = new String(histogramData->xAxisLabel);
 	      	chartArea1.AxisX.Title = axisText;
 			chartArea1.AxisY.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dash;
-            chartArea1.AxisY.Maximum = (double)histogramData->maxValue;
+            chartArea1.AxisY.Maximum = histogramData->maxValue;
 			chartArea1.AxisY.Minimum = 0;
 			chartArea1.Name = "ChartArea1";
 			this.chartPCRAccuracy.ChartAreas.Add(chartArea1);
