@@ -245,7 +245,6 @@ internal partial class DemuxToyListView : ListView
 	// called from the Cpp Function
 	public void AddColumnMethod( String str )
 	{
-		int pixels = DEFAULT_PIXELS;
 		try
 		{
 			this.Columns.Add( str, DEFAULT_PIXELS, HorizontalAlignment.Left );
@@ -342,10 +341,10 @@ internal class DemuxToyProgress
 // @description   this is our progress update call back - sets the parameters and updates the GUI
 //
 //=======================================
-	public unsafe void UpdateProgress(int progress, sbyte* filename, int fileCount, int fileTotal, int table, int pids, int saving)
+	public unsafe void UpdateProgress(int progress, sbyte* filename, int fileCount, int fileTotal, int items, int violationCount, int saving)
 	{
-        String tableString;
-        String pidsString;
+        String itemsString;
+        String violationsString;
         String filenameString = "";
         String progressString;
         Color black;
@@ -354,8 +353,8 @@ internal class DemuxToyProgress
 		progressString = System.String.Concat( progress.ToString(), "%" );
 		filenameString = new String(filename);
         String countString = System.String.Concat("Transport streams scanned: ", fileCount.ToString(), " out of ", fileTotal.ToString());
-		tableString = System.String.Concat( "Items Scanned: ", table.ToString() );
-        pidsString = System.String.Concat( "Violations: ", pids.ToString() );
+		itemsString = System.String.Concat( "Items Scanned: ", items.ToString() );
+        violationsString = System.String.Concat( "Violations: ", violationCount.ToString() );
 			
 		scanProgress.Value = progress;
 		if(progress != 100)
@@ -364,10 +363,10 @@ internal class DemuxToyProgress
 		}
 		scanPercentage.Text = progressString;
         scanCount.Text = countString;
-		itemsScanned.Text = tableString;
-        violations.Text = pidsString;
+		itemsScanned.Text = itemsString;
+        violations.Text = violationsString;
 
-        if(pids > 0)
+        if(violationCount > 0)
 		{ 
 			red = System.Drawing.Color.Red;
 			violations.ForeColor = red;
