@@ -31,7 +31,7 @@ internal partial class Module1
 
     internal static void InitializePerProcess() { perProcessInitialized = true; }
 
-    internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         InitializeDefaultAppDomain(languageSupport);
         languageSupportInitialized = true;

@@ -3,17 +3,17 @@ internal partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int domainUnloadStarted;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State firstStageState;
+    internal static CrtImplementationDetails.Progress.State firstStageState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool initializedFlag;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State secondStageState;
+    internal static CrtImplementationDetails.Progress.State secondStageState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int moduleInitialized;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State thirdStageState;
+    internal static CrtImplementationDetails.Progress.State thirdStageState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State fourthStageState;
+    internal static CrtImplementationDetails.Progress.State fourthStageState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -948,32 +948,32 @@ internal partial class Module1
 
     internal static void ResetThirdStageState()
     {
-        thirdStageState = b.Progress.State.Uninitialized;
+        thirdStageState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetSecondStageState()
     {
-        secondStageState = b.Progress.State.Uninitialized;
+        secondStageState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetFourthStageState()
     {
-        fourthStageState = b.Progress.State.Uninitialized;
+        fourthStageState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void ResetFirstStageState()
     {
-        firstStageState = b.Progress.State.Uninitialized;
+        firstStageState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         SetStringHandle((StringRoot*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializePerProcess();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadHandler(b.LanguageSupport* languageSupport)
+    internal static unsafe void RegisterUnloadHandler(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         SetStringHandle((StringRoot*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(OnDomainUnload));
@@ -1033,7 +1033,7 @@ internal partial class Module1
         System.Diagnostics.DebuggerStepThrough
     ]
     internal static unsafe void CleanupAfterFailure(
-        b.LanguageSupport* languageSupport,
+        CrtImplementationDetails.LanguageSupport* languageSupport,
         System.Exception innerException)
     {
         try
@@ -1069,7 +1069,7 @@ internal partial class Module1
             System.Runtime.ConstrainedExecution.Cer.Success),
         System.Diagnostics.DebuggerStepThrough
     ]
-    internal static unsafe void InitializeModule(b.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeModule(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         bool referenceTaken = false;
         System.Runtime.CompilerServices.RuntimeHelpers.
@@ -1107,13 +1107,13 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* languageSupport)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         AllocateStringHandle((StringRoot*)languageSupport);
         return languageSupport;
     }
 
-    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* languageSupport)
+    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         FreeStringHandle((StringRoot*)languageSupport);
     }
@@ -1434,7 +1434,7 @@ internal partial class Module1
     ]
     internal static System.ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [

@@ -1,6 +1,7 @@
 //=========================================
-/// The native types that Module1 names: the C++ runtime's (namespaces std and b), the
-/// gcroots that hold the managed controls, and the view interfaces of the parsing core.
+/// The native types that Module1 names: the C++ runtime's (namespaces std and
+/// CrtImplementationDetails), the gcroots that hold the managed controls, and the view
+/// interfaces of the parsing core.
 /// Module1 reaches their members by byte offset, so each is only its size here.
 //=========================================
 namespace std
@@ -67,7 +68,7 @@ namespace std
     internal struct _Unchanged_checked_iterator_base_type_tag { }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     internal struct Progress
     {
